@@ -1,0 +1,9 @@
+namespace zendador.def
+{
+    /// <summary>
+    /// The XML element name must match "VALRITOExternTable".
+    /// </summary>
+    public class VALRITOExternTable : VALRITOXmlDefinition
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace zendador.def
+{
+    /// <summary>
+    /// Threshold definition; element name must be "VALRITOSchwellwerte".
+    /// </summary>
+    public class VALRITOSchwellwerte : VALRITOXmlDefinition
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System.Runtime.InteropServices;
+
+namespace std
+{
+  /// <summary>
+  /// Fixed 24-byte opaque block for a native value; only handled through pointers.
+  /// </summary>
+  [StructLayout(LayoutKind.Sequential, Size = 24)]
+  internal unsafe struct CppValue
+  {
+    public static void MoveAssign(CppValue* target, CppValue* source)
+    {
+      Module1.ej(target, source);
+    }
+    /// <summary>
+    /// Destroys the value in place through Module1.en; the memory itself is not freed.
+    /// </summary>
+    public static void Destroy(CppValue* value)
+    {
+      Module1.en(value, true, 0u);
+    }
+  }
+}

@@ -1,0 +1,72 @@
+namespace velrolor.LSE.v202202;
+#pragma warning disable CS8981 // The type name only contains lower-cased ascii characters.
+#pragma warning disable CS0618 // Ist veraltet.
+#pragma warning disable CS0162 // Nicht erreichbarer Code wurde entdeckt.
+#pragma warning disable CS0219 // Die Variable ist zugewiesen, ihr Wert wird jedoch nie verwendet.
+#pragma warning disable CS8618 // Ein Element im NULL-Zulässigkeitszustand "nicht NULL" muss einen Wert ungleich NULL enthalten, wenn der Vorgang beendet wird. Erwägen Sie die Deklaration als Nullable.
+
+[System.Serializable()]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://www.statistik.at")]
+public class BilanzmerkmaleANVAANVAIANVAI3 {
+    private BilanzmerkmaleANVAANVAIANVAI3ISOFT2 iSOFT2Field;
+    private BilanzmerkmaleANVAANVAIANVAI3IKONZESS2 iKONZESS2Field;
+    private BilanzmerkmaleANVAANVAIANVAI3IFIRMW iFIRMWField;
+    private decimal betragField;
+    private Einzelkonto[] einzelkontoField;
+
+    public BilanzmerkmaleANVAANVAIANVAI3() {
+        this.iSOFT2Field = new BilanzmerkmaleANVAANVAIANVAI3ISOFT2();
+        this.iKONZESS2Field = new BilanzmerkmaleANVAANVAIANVAI3IKONZESS2();
+        this.iFIRMWField = new BilanzmerkmaleANVAANVAIANVAI3IFIRMW();
+    }
+
+    [System.Xml.Serialization.XmlElementAttribute("Einzelkonto")]
+    public Einzelkonto[] Einzelkonto {
+        get {
+            return this.einzelkontoField;
+        }
+        set {
+            this.einzelkontoField = value;
+        }
+    }
+
+    public BilanzmerkmaleANVAANVAIANVAI3ISOFT2 ISOFT2 {
+        get {
+            return this.iSOFT2Field;
+        }
+        set {
+            this.iSOFT2Field = value;
+        }
+    }
+
+    public BilanzmerkmaleANVAANVAIANVAI3IKONZESS2 IKONZESS2 {
+        get {
+            return this.iKONZESS2Field;
+        }
+        set {
+            this.iKONZESS2Field = value;
+        }
+    }
+
+    public BilanzmerkmaleANVAANVAIANVAI3IFIRMW IFIRMW {
+        get {
+            return this.iFIRMWField;
+        }
+        set {
+            this.iFIRMWField = value;
+        }
+    }
+
+    [System.Xml.Serialization.XmlAttributeAttribute()]
+    public decimal betrag {
+        get {
+            return this.betragField;
+        }
+        set {
+            this.betragField = value;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+namespace velrolor.LSE.v202202;
+#pragma warning disable CS8981 // The type name only contains lower-cased ascii characters.
+#pragma warning disable CS0618 // Ist veraltet.
+#pragma warning disable CS0162 // Nicht erreichbarer Code wurde entdeckt.
+#pragma warning disable CS0219 // Die Variable ist zugewiesen, ihr Wert wird jedoch nie verwendet.
+#pragma warning disable CS8618 // Ein Element im NULL-Zulässigkeitszustand "nicht NULL" muss einen Wert ungleich NULL enthalten, wenn der Vorgang beendet wird. Erwägen Sie die Deklaration als Nullable.
+
+[System.Serializable()]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://www.statistik.at")]
+public class BilanzmerkmaleANVAANVAIIANVAII1 {
+    private BilanzmerkmaleANVAANVAIIANVAII1IGRUND1 iGRUND1Field;
+    private BilanzmerkmaleANVAANVAIIANVAII1IALTBAU1 iALTBAU1Field;
+    private BilanzmerkmaleANVAANVAIIANVAII1IBAU1 iBAU1Field;
+    private decimal betragField;
+    private Einzelkonto[] einzelkontoField;
+
+    public BilanzmerkmaleANVAANVAIIANVAII1() {
+        this.iGRUND1Field = new BilanzmerkmaleANVAANVAIIANVAII1IGRUND1();
+        this.iALTBAU1Field = new BilanzmerkmaleANVAANVAIIANVAII1IALTBAU1();
+        this.iBAU1Field = new BilanzmerkmaleANVAANVAIIANVAII1IBAU1();
+    }
+
+    [System.Xml.Serialization.XmlElementAttribute("Einzelkonto")]
+    public Einzelkonto[] Einzelkonto {
+        get {
+            return this.einzelkontoField;
+        }
+        set {
+            this.einzelkontoField = value;
+        }
+    }
+
+    public BilanzmerkmaleANVAANVAIIANVAII1IGRUND1 IGRUND1 {
+        get {
+            return this.iGRUND1Field;
+        }
+        set {
+            this.iGRUND1Field = value;
+        }
+    }
+
+    public BilanzmerkmaleANVAANVAIIANVAII1IALTBAU1 IALTBAU1 {
+        get {
+            return this.iALTBAU1Field;
+        }
+        set {
+            this.iALTBAU1Field = value;
+        }
+    }
+
+    public BilanzmerkmaleANVAANVAIIANVAII1IBAU1 IBAU1 {
+        get {
+            return this.iBAU1Field;
+        }
+        set {
+            this.iBAU1Field = value;
+        }
+    }
+
+    [System.Xml.Serialization.XmlAttributeAttribute()]
+    public decimal betrag {
+        get {
+            return this.betragField;
+        }
+        set {
+            this.betragField = value;
+        }
+    }
+}
