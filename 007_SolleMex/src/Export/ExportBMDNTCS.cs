@@ -572,6 +572,10 @@ namespace SolleMex.Export
                 postingAmount = pLine.PostingAmount;
                 taxAmount = taxAmount;
             }
+
+            // The booked amount (BUCHBETRAG) is the amount worked out above; the cost-centre row
+            // treats it as net when it is smaller than the line's raw amount.
+            grossAmount = postingAmount;
         }
 
         /// <summary>

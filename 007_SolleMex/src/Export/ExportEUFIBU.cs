@@ -195,7 +195,9 @@ namespace SolleMex.Export
                 string path2 = Path.GetDirectoryName(ExportPath) + "\\" + Path.GetFileNameWithoutExtension(ExportPath) + "_KRED" + Path.GetExtension(ExportPath);
                 for (int i = 0; i < postingRecord.NoOfPostingLines; i++)
                 {
-                    string usedPersonalAccounts = postingLine.UsedPersonalAccounts;
+                    // The list of accounts already written is handed on from the line before;
+                    // line 0 takes it from the last line, so it survives from one call to the next.
+                    string usedPersonalAccounts = postingRecord.GetPostingLine((i + postingRecord.NoOfPostingLines - 1) % postingRecord.NoOfPostingLines).UsedPersonalAccounts;
                     postingLine = postingRecord.GetPostingLine(i);
                     postingLine.UsedPersonalAccounts = usedPersonalAccounts;
                     bool flag2;

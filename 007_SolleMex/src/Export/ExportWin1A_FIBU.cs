@@ -21,8 +21,8 @@ namespace SolleMex.Export
         }
 
         /// <summary>
-        /// Always returns false, because success is never set to true. The record is appended to
-        /// the file, and the headers are written only when the file did not exist before.
+        /// Returns true once the record is appended to the file. The headers are written only when
+        /// the file did not exist before.
         /// </summary>
         public bool Post(cPostingRecord postingRecord)
         {
@@ -297,6 +297,7 @@ namespace SolleMex.Export
                     }
                 }
             }
+            success = true;
             return success;
         }
 

@@ -7,6 +7,7 @@ namespace SolleMex.Schema
     {
         ImpersonalAccount,
         DebtorAccount,
-        CreditorAccount
+        CreditorAccount,
+        PersonalAssetAccount
     }
 }

@@ -5,6 +5,7 @@ namespace SolleMex.Schema
     /// </summary>
     public enum PostType
     {
+        Undefined = 0,
         ExpensePosting = 1,
         RevenuePosting = 2,
         TransferPosting = 3,
