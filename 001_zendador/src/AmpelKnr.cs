@@ -37,7 +37,7 @@ namespace zendador
         /// </summary>
         public void SetKnr(string knr)
         {
-            if (!@global.bIsPELRIRO)
+            if (!@global.bIsREWE)
             {
                 this.gb.Text = this.knr = knr;
             }
@@ -48,7 +48,7 @@ namespace zendador
         }
         public void SetBez(string bez)
         {
-            if (@global.bIsPELRIRO)
+            if (@global.bIsREWE)
             {
                 this.gb.Text = this.bez = bez;
             }

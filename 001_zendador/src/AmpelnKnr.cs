@@ -62,7 +62,7 @@ namespace zendador
         {
             unique_id = 1;
             sizeable = true;
-            if (!@global.bIsPELRIRO) return new AmpelnKnr_Prop();
+            if (!@global.bIsREWE) return new AmpelnKnr_Prop();
             return new AmpelnKnr_Prop_PELRIRO();
         }
 

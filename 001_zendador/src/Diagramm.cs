@@ -819,7 +819,7 @@ namespace zendador
             if(bShowPerCent && dsize > global.RealFont(Font).Height*4)
             {
          		float fRandDist = size /2;
-         		decimal dNum = GetElement(0,i).prozent;
+         		decimal dNum = (decimal)GetElement(0,i).prozent;
          		string proz = Math.Round((double)dNum,1).ToString() + "%";
          		SizeF size1 = g.MeasureString(proz,global.RealFont(Font));
                PointF textPoint = new PointF((float)(Math.Cos(gesamt*degRad) * fRandDist) + mp.X-size1.Width/2,

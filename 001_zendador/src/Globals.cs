@@ -97,7 +97,11 @@ namespace zendador
         DIAGRAMM_20,
         TAB_BUTTON_ACTIVE_BORDER,
         TAB_BUTTON_ACTIVE,
-        COUNT
+        COUNT,
+        /// <summary>
+        /// First of the chart colours; series i takes DIAGRAMMFARBEN + i.
+        /// </summary>
+        DIAGRAMMFARBEN = DIAGRAMM_1
     }
 
     internal enum ZendaDorDragDropOPs
@@ -114,6 +118,8 @@ namespace zendador
         Yellow = 25603,
         Traditional = 25604,
         White = 25605,
+        OfficeBlue = 25606,
+        OfficeBlack = 25607,
         Unchanged = -1,
         Count = 6
     }

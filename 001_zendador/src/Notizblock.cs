@@ -88,7 +88,7 @@ namespace zendador
 
         private void txtNotiz_KeyDown(object sender, KeyEventArgs e)
         {
-            if (@global.bIsPELRIRO)
+            if (@global.bIsREWE)
             {
                 string strAdd;
 

@@ -415,9 +415,9 @@ namespace zendador
 			base.SetDefinitionID (fibu_id);
 			
 			SetDiagrammDataZuordnung((definition as def.VALRITOTable).diagramm_data_zuordnung);
-			// Reads only the first X mapping; a mapping without any X entries would fail here.
-			diagramm.bTextVer = (diagrammfmt.fmtsX[0].vertikal && diagrammfmt.fmtsX[0].istext);
-			diagramm.bTextHor = (!diagrammfmt.fmtsX[0].vertikal && diagrammfmt.fmtsX[0].istext);
+			// Reads only the first X mapping; without a mapping both stay false.
+			diagramm.bTextVer = (diagrammfmt.fmtsX.Length > 0 && diagrammfmt.fmtsX[0].vertikal && diagrammfmt.fmtsX[0].istext);
+			diagramm.bTextHor = (diagrammfmt.fmtsX.Length > 0 && !diagrammfmt.fmtsX[0].vertikal && diagrammfmt.fmtsX[0].istext);
 			SetValidDiagrammTypes((definition as def.VALRITOTable).valid_diagramm_types);
 			SetTableColumns((definition as def.VALRITOTable).columnformat);
 		}

@@ -16,8 +16,8 @@ namespace zendador
             // Each entry holds an X part and a Y part. In each part, char 0 'V' means vertical,
             // char 1 'T' means text, and the rest is the number, so "VT3" gives vertical, text, 3.
             // A part shorter than two chars, a missing Y part or a non-numeric tail throws, and
-            // nothing here catches it.
-            string[] fmts = fmt.Split(Const.semi_split);
+            // nothing here catches it; an empty string gives no entries.
+            string[] fmts = fmt.Split(Const.semi_split, StringSplitOptions.RemoveEmptyEntries);
 
             int i;
             fmtsX = new DFMT[fmts.Length];
@@ -395,7 +395,7 @@ namespace zendador
     public class Top10Table : Table
     {
         public Top10Table()
-            : base(ZENDADOR_CTRLS.TABLE, new REFRESH_TABLE_INFO("10"))
+            : base(ZENDADOR_CTRLS.TOP10TABLE, new REFRESH_TABLE_INFO("10"))
         {
         }
     }

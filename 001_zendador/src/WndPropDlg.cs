@@ -24,9 +24,9 @@ namespace zendador
         public WndPropDlg(zendador_wnd window)
         {
             InitializeComponent();
-            if (global.bIsPELRIRO)
+            if (global.bIsREWE)
             {
-                this.Font = global.pelriroGlobalFont;
+                this.Font = global.reweGlobalFont;
             }
             wnd = window;
             bool sizeable;

@@ -172,7 +172,7 @@ namespace zendador
 				// The save routine moves the previous file to "bkup_<name>" in the same directory,
 				// so a missing main file falls back to that copy. If neither exists, the current
 				// pages are kept.
-				file = new FileInfo(file.Directory + @"\bkup_" + file.Name);
+				file = new FileInfo(Path.Combine(file.DirectoryName, "bkup_" + file.Name));
 				if (!file.Exists)
 					return;
 			}
@@ -381,7 +381,7 @@ namespace zendador
 				// save below fails, the backup is the copy LoadXml falls back to.
 				if (file.Exists)
 				{
-					FileInfo bkup = new FileInfo(file.Directory+@"\bkup_"+file.Name);
+					FileInfo bkup = new FileInfo(Path.Combine(file.DirectoryName, "bkup_"+file.Name));
 
 					if (bkup.Exists)
 						bkup.Delete();

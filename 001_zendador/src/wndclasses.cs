@@ -12,7 +12,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Web.WebView2.Core;
-using zendador.HTTPCalls;
 
 using int16_t = System.Int16;
 

@@ -37,7 +37,7 @@ namespace zendador
                 ZENDADOR_MSG.iMsg = iCockpitMsg;
                 ZENDADOR_MSG.hwndFibu = hwndReceiver;
                 this.ZendadorProxy = bcpitproxy;
-                this.bcpitform = new ZendaDorFrm();
+                this.bcpitform = new ZendaDorFrm(bcpitproxy);
                 return bcpitform.Handle;
             }
             catch (Exception ex)
@@ -344,6 +344,7 @@ namespace zendador
             try
             {
                 mut_table.WaitOne();
+                curTab = null;
                 // If several windows share wnd_id, the last matching Table in zendador_wnd.windows
                 // becomes curTab.
                 foreach (zendador_wnd window in zendador_wnd.windows)

@@ -763,7 +763,7 @@ namespace zendador
 		public void ResetSizeRec()
 		{
 			// son (respectively only size)
-			if(parent is zendador_ctrl && parent is zendador_page)
+			if(parent is zendador_page)
 			{
 				Size = parent.Size;
 			}

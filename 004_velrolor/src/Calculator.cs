@@ -61,7 +61,11 @@ namespace velrolor
 
             }
             // Splitting at the last minus keeps subtraction left to right: "8-3-2" is (8-3)-2 = 3.
-            if ((pos = formula.LastIndexOf('-')) >= 0)
+            // A minus right after * or / is the sign of the operand: "2*-3" is 2*(-3).
+            pos = formula.LastIndexOf('-');
+            while (pos > 0 && (formula[pos - 1] == '*' || formula[pos - 1] == '/'))
+                pos = formula.LastIndexOf('-', pos - 1);
+            if (pos >= 0)
             {
                 decimal p1;
                 decimal p2 = 0.0m;

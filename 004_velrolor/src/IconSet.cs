@@ -99,6 +99,12 @@ namespace velrolor
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
+            // Without a brand colour there is no brush: the bar paints as usual.
+            if (brush == null)
+            {
+                base.OnPaint(e);
+                return;
+            }
             Rectangle rec = e.ClipRectangle;
             // Guards the division below by raising a zero Maximum to 1.
             if (Maximum == 0)

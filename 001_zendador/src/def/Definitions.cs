@@ -1,6 +1,5 @@
 using System;
 using zendador.Controls;
-using zendador.TableViews;
 
 namespace zendador.def
 {

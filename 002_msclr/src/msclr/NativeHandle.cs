@@ -1,5 +1,6 @@
 using System;
 using System.Runtime;
+using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.CompilerServices;
 
@@ -11,9 +12,19 @@ namespace msclr
     {
       private sbyte* _ptr;
 
+      /// <summary>
+      /// Copies the string to unmanaged ANSI memory and hands the caller a raw pointer into it;
+      /// that pointer is valid only until this object is disposed.
+      /// </summary>
+      public NativeHandle(sbyte** _to_object, string _from_object)
+      {
+        this._ptr = (sbyte*)Marshal.StringToHGlobalAnsi(_from_object).ToPointer();
+        *_to_object = this._ptr;
+      }
+
       private void Release()
       {
-        // Releases the native pointer through Module1.hg; _ptr is never set in this class.
+        // Releases the native pointer through Module1.hg.
         Module1.hg((void*)_ptr);
       }
 

@@ -44,7 +44,7 @@ namespace velrolor.AutoUpdate
             this.lblTransferred = new System.Windows.Forms.Label();
             this.lblPerCent = new System.Windows.Forms.Label();
             this.lblFortschritt = new System.Windows.Forms.Label();
-            this.progBar = new velrolor.AutoUpdate.ColorProgressBar();
+            this.progBar = new velrolor.ColorProgressBar();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnDownload = new System.Windows.Forms.Button();
             this.cbAnzeigen = new System.Windows.Forms.CheckBox();
@@ -56,7 +56,6 @@ namespace velrolor.AutoUpdate
             // btnReadMe
             // 
             this.btnReadMe.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.btnReadMe.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnReadMe.Location = new System.Drawing.Point(103, 247);
             this.btnReadMe.Name = "btnReadMe";
             this.btnReadMe.Size = new System.Drawing.Size(110, 23);
@@ -185,7 +184,6 @@ namespace velrolor.AutoUpdate
             // 
             this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupBox1.AutoSize = true;
             this.groupBox1.Controls.Add(this.dataGridView);
             this.groupBox1.Controls.Add(this.pbIcon);
             this.groupBox1.Controls.Add(this.lblInfo);
@@ -251,6 +249,7 @@ namespace velrolor.AutoUpdate
             this.btnCancel.TabIndex = 8;
             this.btnCancel.Text = "&Abbrechen";
             this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // btnDownload
             // 

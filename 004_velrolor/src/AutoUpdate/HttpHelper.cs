@@ -64,7 +64,7 @@ namespace velrolor.AutoUpdate
 				lFileSize = await GetFileSize(uri);
 
 
-				using (FileStream streamOut = new FileStream(destination, FileMode.OpenOrCreate))
+				using (FileStream streamOut = new FileStream(destination, FileMode.Create))
 				{
 					pelsaria.TlsHelper.TlsHelper.InitTlsSettings();
 					HttpWebRequest req = (HttpWebRequest)WebRequest.Create(uri);

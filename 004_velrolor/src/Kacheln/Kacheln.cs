@@ -5,8 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Web.WebView2.Core;
-
-using nIO;
+using KachelMenuID = velrolor.Kacheln.Kacheln.KachelMenuID;
 
 namespace velrolor.Kacheln
 {
@@ -389,7 +388,7 @@ namespace velrolor.Kacheln
 		}
 	}
 	
-	public class Kacheln
+	public partial class Kacheln
 	{
 		public static Kacheln gKacheln;
 		private KachelDlg kachelform;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Threading;
 using System.Collections;
-using Helper;
 
 namespace velrolor.Temp
 {
@@ -167,12 +166,12 @@ namespace velrolor.Temp
 			DirectoryInfo subdir = ProcessDir;
 			foreach (DirectoryInfo sd in ProcessDir.GetDirectories())
 			{
-				// Names are compared case-insensitively; on a clash a numbered folder is returned
-				// instead.
+				// Names are compared case-insensitively; on a clash the folder is made inside a fresh
+				// numbered folder, so the name stays the same.
 				if (sd.Name.ToUpper().CompareTo(name.ToUpper()) == 0)
 				{
 					subdir = new DirectoryInfo(GetTmpDir());
-					return GetTmpDir();
+					break;
 				}
 			}
 			DirectoryInfo rdir = subdir.CreateSubdirectory(name);

@@ -167,9 +167,13 @@ namespace velrolor.UstidOnline
         private bool CheckUStID_DE(string eigeneUStID, string ustID, string name, string strasse, string plz, string ort, bool useProxy, string proxyUser, string proxyPassword, string proxyDomain, string proxyPort, string proxyAddress)
         {
             string sURI;
+            // The appSetting velrolor.UstidOnline.Url can point at another address of the service.
+            string sService = EnvSettings.GetAppSetting("velrolor.UstidOnline.Url");
+            if (string.IsNullOrEmpty(sService))
+                sService = "https://evatr.bff-online.de/evatrRPC";
             // Every value goes through Encode so that ampersands or spaces in a company name
             // cannot break or add query parameters.
-            sURI = string.Format("https://evatr.bff-online.de/evatrRPC?UstId_1={0}&UstId_2={1}&Firmenname={2}&Ort={3}&PLZ={4}&Strasse={5}", Encode(eigeneUStID), Encode(ustID), Encode(name), Encode(ort), Encode(plz), Encode(strasse));
+            sURI = string.Format("{6}?UstId_1={0}&UstId_2={1}&Firmenname={2}&Ort={3}&PLZ={4}&Strasse={5}", Encode(eigeneUStID), Encode(ustID), Encode(name), Encode(ort), Encode(plz), Encode(strasse), sService);
 
             var proxy = WebProxyHelper.GetProxy(useProxy, proxyUser, proxyPassword, proxyDomain, proxyPort, proxyAddress);
             string sURLSource = Download(sURI, proxy);
