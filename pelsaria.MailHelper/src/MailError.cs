@@ -1,0 +1,17 @@
+namespace pelsaria.MailHelper
+{
+    public enum MailError
+    {
+        OK,
+        Aborted,
+        Aborting,
+        NoSettings,
+        NoRecipient,
+        InvalidAddress,
+        AttachmentNotFound,
+        ConnectFailed,
+        AuthenticationFailed,
+        CouldNotSendMail,
+        MAPIError
+    }
+}
