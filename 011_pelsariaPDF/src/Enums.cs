@@ -50,6 +50,8 @@ namespace pelsaria.PDF
     JpgFilenameOpen = 13, //TXT-Dateiname (aktueller Arbeitsverzeichnis)
     Txt = 14, //wie string aber mit FontDialog
     TxtMultiline = 15, //string über mehrere Zeilen
+    DrawRect = 16, //Zeichenoptionen eines Rechteck-Objekts (aus der app.config)
+    DrawText = 17, //Zeichenoptionen eines Text-Objekts (aus der app.config)
     AskYesNo = 50, //Ja-Nein (*.vsd oder *.dll)
     AskYesNoCancel = 51  //Ja-Nein-Abbruch
   } //Paramkind 
@@ -122,7 +124,8 @@ namespace pelsaria.PDF
     ClearDrawObjects,
     FlattenAnnotations,
     ExternalApplyObjects,
-    ExternalCallback
+    ExternalCallback,
+    COMMAND_ROTATE_SELECTION
   } //Command
 
   // Options that may be combined with |

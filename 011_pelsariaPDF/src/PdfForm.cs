@@ -614,11 +614,15 @@ namespace pelsaria.PDF
 
                 pdfViewer.Command(134); // View
 
-                // With draw instructions, the result is written to destPath, and that file becomes
-                // the current one for later Save-As name checks.
                 if (!string.IsNullOrEmpty(drawObjectText))
                 {
                     AddDrawObjects(drawObjectText);
+                }
+
+                // With draw instructions and a destination, the result is written to destPath, and
+                // that file becomes the current one for later Save-As name checks.
+                if (!string.IsNullOrEmpty(drawObjectText) && !string.IsNullOrEmpty(destPath))
+                {
                     pdfViewer.Plus.SaveToFile(destPath);
                     Settings.FileName = destPath;
                 }
@@ -1090,6 +1094,7 @@ namespace pelsaria.PDF
             infoToolStripMenuItem.Name = "infoToolStripMenuItem";
             infoToolStripMenuItem.Size = new Size(40, 24);
             infoToolStripMenuItem.Text = "Info";
+            infoToolStripMenuItem.DropDownOpening += InfoToolStripMenuItem_DropDownOpening;
             // 
             // menFileattachment
             // 

@@ -68,7 +68,7 @@ namespace pelsaria.PDF
 			{
 				ShowErrMsg(ex.ToString()); //Per Message 
 			}
-			return this.pdfform.Handle;
+			return IntPtr.Zero;
 		}
 
 		/// <summary>

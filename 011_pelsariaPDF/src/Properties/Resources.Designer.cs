@@ -121,7 +121,7 @@ namespace pelsaria.PDF.Properties
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Geben Sie bitte einen anderen Suchtext ein..
+        ///   Looks up a localized string similar to Geben Sie bitte einen anderen Dateinamen ein..
         /// </summary>
         internal static string DIFFERENT_NAME_REQUIRED {
             get {

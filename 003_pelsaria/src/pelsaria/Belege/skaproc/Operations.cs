@@ -659,7 +659,10 @@ namespace pelsaria.Belege.skaproc
                                 Trace.WriteLine($"HTML-Log={{{htmfilename}}}");
 							}
 							File.AppendAllText(htmfilename, xyhtm);
-							SaveFile(htmfilename, savepicture);
+							if (saveimage)
+							{
+								SaveFile(htmfilename, savepicture);
+							}
 						}
 						string filename = MakeFilename(outdir, outfilename, i, outext);
 						try
@@ -762,6 +765,11 @@ namespace pelsaria.Belege.skaproc
 						{
 							SaveFile(filename, savepicture);
 						}
+						if (bToggled)
+						{
+							// Tauscht die Abmessungen des Rückgabebitmaps für die nächste Seite zurück
+							Swap(ref ocrheight, ref ocrwidth);
+						}
 					}
 					catch (Exception ex)
 					{
@@ -823,13 +831,14 @@ namespace pelsaria.Belege.skaproc
 				int iRet = pdfViewer.CommandStrEx(
 						bUnder ? (int)CommandMessages.COMPDF_MERGE_HBITMAP_UNDERLAY : (int)CommandMessages.COMPDF_MERGE_HBITMAP_OVERLAY,
 						(iPage+1).ToString(),
-						(int)meta.GetHenhmetafile());
+						(long)meta.GetHenhmetafile()); // whole: an int cuts a 64-bit handle
 				if (iRet >= 0)
 				{
 					if(pdfViewer.CommandStr((int)CommandMessages.COMPDF_SAVE_AS, save_path) >= 0)
 					{
 						StringBuilder sb = new StringBuilder();
 						WriteConsole(sb, Const.s1, string.Empty, "StampPDF");
+						if (ConsoleComplete) { WriteConsole(sb.ToString()); };
 						bConsole = true;
 					}
 					else
