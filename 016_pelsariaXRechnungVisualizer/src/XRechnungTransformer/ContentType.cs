@@ -1,0 +1,8 @@
+namespace pelsaria.XRechnungTransformer
+{
+    public enum ContentType
+    {
+        Invoice,
+        CreditNote
+    }
+}

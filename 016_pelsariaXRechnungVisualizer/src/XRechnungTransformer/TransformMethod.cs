@@ -1,0 +1,7 @@
+namespace pelsaria.XRechnungTransformer
+{
+    public enum TransformMethod
+    {
+        CompiledType
+    }
+}
