@@ -197,7 +197,8 @@ public class XRechnungVisualizerTests : IDisposable
         Click("btnExtractAttachments");
         Click("btnOpen");
 
-        Assert.Equal(Control<ListBox>("listAttachments").Items.Cast<string>(), Opened(2));
+        // each file is opened by its own process, so the order in which they report is free
+        Assert.Equal(Control<ListBox>("listAttachments").Items.Cast<string>().OrderBy(f => f), Opened(2).OrderBy(f => f));
     }
 
     [Fact]

@@ -338,6 +338,9 @@ namespace pelsaria.Table
       try
       {
         this.rowset = rowset;
+        // A new rowset replaces the columns, rows and row count of the one before.
+        tableform.ListView.Clear();
+        rows = 0;
         AddHeader();
         AddData();
         MakeInfoZeile();

@@ -36,9 +36,9 @@ namespace pelsaria.Pdf.Report
                                 long count = stream.Length;
                                 Byte[] byteBuffer = new Byte[count];
                                 // Length is the whole mapped view, which can exceed the data
-                                // written, so the decoded text may carry trailing zero characters.
+                                // written, so the trailing zero characters are cut off.
                                 stream.Read(byteBuffer, 0, (int)count);
-                                report = Encoding.UTF8.GetString(byteBuffer);
+                                report = Encoding.UTF8.GetString(byteBuffer).TrimEnd('\0');
                             }
                         }
                     }
