@@ -114,7 +114,7 @@ public class BelegeOCRInterface : IOCRInterface
     /// Treats the native address struct as an array of 11 string pointers in this exact order;
     /// fields that are null in the source keep their old value.
     /// </summary>
-    public unsafe void SetCOCRAdress(OCR.COCRAdress* adress, OCRAdress ocradress)
+    public static unsafe void SetCOCRAdress(OCR.COCRAdress* adress, OCRAdress ocradress)
     {
         sbyte** fields = (sbyte**)adress;
         if (ocradress.name != null)
@@ -144,7 +144,7 @@ public class BelegeOCRInterface : IOCRInterface
     /// <summary>
     /// Same scheme as the address: 4 string pointers. A null bank leaves the struct untouched.
     /// </summary>
-    public unsafe void SetCOCRBank(OCR.COCRBank* bank, OCRBank ocrbank)
+    public static unsafe void SetCOCRBank(OCR.COCRBank* bank, OCRBank ocrbank)
     {
         if (ocrbank != null)
         {
@@ -259,6 +259,15 @@ public class BelegeOCRInterface : IOCRInterface
 
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool OnOpenDocument(string datei)
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// The booking dialog takes split lines for either receipt type.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public virtual bool IsReadyForSplit([MarshalAs(UnmanagedType.U1)] bool bER)
     {
         return true;
     }

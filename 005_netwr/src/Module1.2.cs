@@ -7,14 +7,14 @@ using System.Windows.Forms;
 static partial class Module1
 {
   #region heap
-  unsafe static void delete(void* A_0, void* A_1) { }
+  internal unsafe static void delete(void* A_0, void* A_1) { }
   #endregion
 
-  static void WaitForAutoUpdate()
+  internal static void WaitForAutoUpdate()
   {
   }
 
-  static unsafe void OnlineInfo(HWND__* hMainWindow, int version, sbyte* szOnlineInfoPath, int iSerial, [MarshalAs(UnmanagedType.U1)] bool bShowAlways)
+  internal static unsafe void OnlineInfo(HWND__* hMainWindow, int version, sbyte* szOnlineInfoPath, int iSerial, [MarshalAs(UnmanagedType.U1)] bool bShowAlways)
   {
     // Wrapping the native main window lets the managed dialog use it as its owner window.
     NativeWindow o = new NativeWindow();
@@ -25,27 +25,27 @@ static partial class Module1
     o.ReleaseHandle();
   }
   [return: MarshalAs(UnmanagedType.U1)]
-  static bool IsJahresVersionVerfuegbar() { return velrolor.AutoUpdate.AutoUpdate.IsJahresVersionVerfuegbar; }
+  internal static bool IsJahresVersionVerfuegbar() { return velrolor.AutoUpdate.AutoUpdate.IsJahresVersionVerfuegbar; }
 
   #region native string
   /// <summary>
   /// size and cap are zeroed before TidyString so that it treats the fresh object as an empty
   /// inline string and has nothing of its own to release.
   /// </summary>
-  unsafe static std.NativeBuffer* InitStringFrom(std.NativeBuffer* e, std.NativeBuffer* _Right) { e->size = 0; e->cap = 0; TidyString(e, false, 0); AssignString(e, _Right, 0, 0xffffffff); return e; }
-  unsafe static void DestroyString(std.NativeBuffer* e) { TidyString(e, true, 0); }
+  internal unsafe static std.NativeBuffer* InitStringFrom(std.NativeBuffer* e, std.NativeBuffer* _Right) { e->size = 0; e->cap = 0; TidyString(e, false, 0); AssignString(e, _Right, 0, 0xffffffff); return e; }
+  internal unsafe static void DestroyString(std.NativeBuffer* e) { TidyString(e, true, 0); }
   /// <summary>
   /// The first int holds the heap handle and the second the block allocated from it. Zero in both
   /// means no heap, which is the state ReleaseHeap checks for.
   /// </summary>
-  unsafe static NativeText* InitPrivateHeap(NativeText* e) { *(int*)e = 0; *((int*)e + 1) = 0; return e; }
-  unsafe static void DisposePrivateHeap(NativeText* e) { ReleaseHeap(e); }
+  internal unsafe static NativeText* InitPrivateHeap(NativeText* e) { *(int*)e = 0; *((int*)e + 1) = 0; return e; }
+  internal unsafe static void DisposePrivateHeap(NativeText* e) { ReleaseHeap(e); }
   /// <summary>
   /// The length is found by scanning to the terminating zero, without counting it: "abc" gives 3,
   /// and an empty string gives 0 without any scan.
   /// </summary>
-  static unsafe std.NativeBuffer* AssignCString(std.NativeBuffer* e, sbyte* _Ptr) { uint l; if (*_Ptr == 0) { l = 0; } else { sbyte* _Scan = _Ptr; do { _Scan++; } while (*_Scan != 0); l = (uint)(_Scan - _Ptr); } return AssignCString(e, _Ptr, l); }
-  static unsafe void ReleaseHeap(NativeText* e)
+  internal static unsafe std.NativeBuffer* AssignCString(std.NativeBuffer* e, sbyte* _Ptr) { uint l; if (*_Ptr == 0) { l = 0; } else { sbyte* _Scan = _Ptr; do { _Scan++; } while (*_Scan != 0); l = (uint)(_Scan - _Ptr); } return AssignCString(e, _Ptr, l); }
+  internal static unsafe void ReleaseHeap(NativeText* e)
   {
     // Only a non-zero handle is released, so calling this twice, or on a freshly initialised
     // object, does nothing.
@@ -53,14 +53,14 @@ static partial class Module1
     if (hh != 0)
     {
       // The block is freed before its heap is destroyed, since the block belongs to that heap.
-      HeapFree(hh, 0, *((int*)e + 1));
-      HeapDestroy(*(int*)e);
+      HeapFree((void*)hh, 0, (void*)*((int*)e + 1));
+      HeapDestroy((void*)*(int*)e);
       *((int*)e + 1) = 0;
       *(int*)e = 0;
     }
   }
   [return: MarshalAs(UnmanagedType.U1)]
-  static unsafe bool PointsIntoString(std.NativeBuffer* e, sbyte* _Ptr)
+  internal static unsafe bool PointsIntoString(std.NativeBuffer* e, sbyte* _Ptr)
   {
     // A null pointer never counts as pointing into the string.
     if (_Ptr != null)
@@ -83,42 +83,42 @@ static partial class Module1
   /// Sets the shared focus colour and icon colour before registering the cockpit, so they are in
   /// place before any later call shows it.
   /// </summary>
-  static int ZENDADORInitialize()
+  internal static int ZENDADORInitialize()
   {
     var c = new zendador.bcockpit();
     int c2 = GetFokusfeldFarbe();
     // The colour arrives packed with red in the low byte, then green, then blue; for example, low
     // three bytes 40 80 FF (hex) give red 0x40, green 0x80, blue 0xFF. It is applied only when the
-    // value is zero or negative; otherwise the existing focus colour is kept.
-    if (c2 <= 0) { zendador.Controls.Global.Fokusfeldfarbe = Color.FromArgb(c2 & 0xFF, (c2 >> 8) & 0xFF, (c2 >> 16) & 0xFF); }
-    zendador.IconSet.SetIconColor(velrolor.IconSet.IconColor);
+    // host has set one (a value above zero); otherwise the existing focus colour is kept.
+    if (c2 > 0) { zendador.Controls.Global.Fokusfeldfarbe = Color.FromArgb(c2 & 0xFF, (c2 >> 8) & 0xFF, (c2 >> 16) & 0xFF); }
+    zendador.IconSet.SetIconColor((zendador.IconColor)velrolor.IconSet.IconColor);
     // The cockpit object is handed back as an integer handle. Every ZENDADOR call below looks it up
     // with GetEnv, and it stays registered until ZENDADORRelease removes it.
     return velrolor.HandleTable.AddEnv(c);
   }
-  static int ZENDADORRefreshMandData(int env, int mandant) { return ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).RefreshMandData(mandant); }
-  unsafe static void ZENDADORLoadXml(int env, sbyte* szDefs, sbyte* szZendaDor) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).LoadXml(new string(szDefs), new string(szZendaDor)); }
-  unsafe static void ZENDADORSaveXml(int env, sbyte* szZendaDor) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).SaveXml(new string(szZendaDor)); }
-  static void ZENDADORShow(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).Show(); }
-  static void ZENDADORRefresh(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).Refresh(); }
-  static void ZENDADOROnSize(int env, int cx, int cy) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).OnSize(cx, cy); }
-  static void ZENDADORLockClearTableCtrl(int env, int wnd_id) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).LockClearTableCtrl(wnd_id); }
-  static void ZENDADORUnlockTableCtrl(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).UnlockTableCtrl(); }
-  unsafe static void ZENDADORAddWindowTitle(int env, int wnd_id, sbyte* szAddTitle) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).AddWindowTitle(wnd_id, new string(szAddTitle)); }
-  unsafe static void ZENDADORSetWndPath(int env, int wnd_id, sbyte* path) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).SetWndPath(wnd_id, new string(path)); }
+  internal static int ZENDADORRefreshMandData(int env, int mandant) { return ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).RefreshMandData(mandant); }
+  internal unsafe static void ZENDADORLoadXml(int env, sbyte* szDefs, sbyte* szZendaDor) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).LoadXml(new string(szDefs), new string(szZendaDor)); }
+  internal unsafe static void ZENDADORSaveXml(int env, sbyte* szZendaDor) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).SaveXml(new string(szZendaDor)); }
+  internal static void ZENDADORShow(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).Show(); }
+  internal static void ZENDADORRefresh(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).Refresh(); }
+  internal static void ZENDADOROnSize(int env, int cx, int cy) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).OnSize(cx, cy); }
+  internal static void ZENDADORLockClearTableCtrl(int env, int wnd_id) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).LockClearTableCtrl(wnd_id); }
+  internal static void ZENDADORUnlockTableCtrl(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).UnlockTableCtrl(); }
+  internal unsafe static void ZENDADORAddWindowTitle(int env, int wnd_id, sbyte* szAddTitle) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).AddWindowTitle(wnd_id, new string(szAddTitle)); }
+  internal unsafe static void ZENDADORSetWndPath(int env, int wnd_id, sbyte* path) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).SetWndPath(wnd_id, new string(path)); }
   /// <summary>
   /// The managed window handle is passed back as a raw HWND for the native side to parent or
   /// position.
   /// </summary>
-  unsafe static HWND__* ZENDADORCreateItemsDialog(int env) { return (HWND__*)((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).CreateItemsDialog().ToPointer(); }
-  static void ZENDADORShowItemsDialog(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).ShowItemsDialog(); }
-  static void ZENDADOROnDestroy(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).OnDestroy(); }
-  static void ZENDADORRelease(int env) { velrolor.HandleTable.DelEnv(env); }
+  internal unsafe static HWND__* ZENDADORCreateItemsDialog(int env) { return (HWND__*)((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).CreateItemsDialog().ToPointer(); }
+  internal static void ZENDADORShowItemsDialog(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).ShowItemsDialog(); }
+  internal static void ZENDADOROnDestroy(int env) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).OnDestroy(); }
+  internal static void ZENDADORRelease(int env) { velrolor.HandleTable.DelEnv(env); }
   /// <summary>
   /// A table info is registered as its own handle, separate from any cockpit environment.
   /// </summary>
-  static int ZENDADORCreateTableInfo() { return velrolor.HandleTable.AddEnv(new zendador.TableInfo()); }
-  unsafe static void ZENDADORTableSetColumnText(int env, sbyte* header, sbyte* val1, sbyte* val2)
+  internal static int ZENDADORCreateTableInfo() { return velrolor.HandleTable.AddEnv(new zendador.TableInfo()); }
+  internal unsafe static void ZENDADORTableSetColumnText(int env, sbyte* header, sbyte* val1, sbyte* val2)
   {
     var o = (zendador.TableInfo)velrolor.HandleTable.GetEnv(env);
     // Setting the column texts replaces the header fields in place; rows are appended separately
@@ -128,14 +128,14 @@ static partial class Module1
     o.header.val2 = new string(val2);
   }
 
-  unsafe static void ZENDADORTableAddRowData(int env, sbyte* header, sbyte* val1, sbyte* val2) { ((zendador.TableInfo)velrolor.HandleTable.GetEnv(env)).AddRow(new string(header), new string(val1), new string(val2)); }
+  internal unsafe static void ZENDADORTableAddRowData(int env, sbyte* header, sbyte* val1, sbyte* val2) { ((zendador.TableInfo)velrolor.HandleTable.GetEnv(env)).AddRow(new string(header), new string(val1), new string(val2)); }
   #endregion
 
   /// <summary>
   /// Copies a managed string into the caller's buffer of the given size as ANSI text. It returns
   /// null only when in_ is null, and szOut otherwise.
   /// </summary>
-  unsafe static sbyte* netstrcpy_s(sbyte* szOut, uint size, string in_)
+  internal unsafe static sbyte* netstrcpy_s(sbyte* szOut, uint size, string in_)
   {
     if (in_ == null) { return null; } //Fehler
     // The unmanaged ANSI copy exists only for the strcpy_s call and is freed straight afterwards.
@@ -152,7 +152,7 @@ static partial class Module1
   /// them back as envAE (export), envPR (posting record), envPH (posting header) and envPL (posting
   /// line).
   /// </summary>
-  unsafe static int CreateAccountingExport(sbyte* szType)
+  internal unsafe static int CreateAccountingExport(sbyte* szType)
   {
     string _1 = new string(szType);
     var AccountingExport = new SolleMex.AccountingExport();
@@ -169,15 +169,15 @@ static partial class Module1
     }
     return e2;
   }
-  static void ReleaseAccountingExport(int env) { velrolor.HandleTable.DelEnv(env); }
-  unsafe static void SetExportPath(int envAE, sbyte* szPath)
+  internal static void ReleaseAccountingExport(int env) { velrolor.HandleTable.DelEnv(env); }
+  internal unsafe static void SetExportPath(int envAE, sbyte* szPath)
   {
     var accountingExport = (SolleMex.AccountingExport)velrolor.HandleTable.GetEnv(envAE);
     string _1 = new string(szPath);
     accountingExport.ExportPath = _1;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"accountingExport.ExportPath=exportPath; // @\"{_1}\""); }
   }
-  static int BeginPostingRecord2(int envAE)
+  internal static int BeginPostingRecord2(int envAE)
   {
     var postingRecord = ((SolleMex.AccountingExport)velrolor.HandleTable.GetEnv(envAE)).BeginPostingRecord();
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info)
@@ -193,7 +193,7 @@ static partial class Module1
     return velrolor.HandleTable.AddEnv(postingRecord);
   }
   [return: MarshalAs(UnmanagedType.U1)]
-  static bool PostRecord(int envAE, int envPR)
+  internal static bool PostRecord(int envAE, int envPR)
   {
     var accountingExport = (SolleMex.AccountingExport)velrolor.HandleTable.GetEnv(envAE);
     var postingRecord = (SolleMex.Schema.cPostingRecord)velrolor.HandleTable.GetEnv(envPR);
@@ -207,13 +207,13 @@ static partial class Module1
     // The return value is whatever Post reports for this record.
     return accountingExport.Post(postingRecord);
   }
-  static int AddPostingLine2(int envPR)
+  internal static int AddPostingLine2(int envPR)
   {
     var postingLine = ((SolleMex.Schema.cPostingRecord)velrolor.HandleTable.GetEnv(envPR)).AddPostingLine();
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine("cPostingLine postingLine = postingRecord.AddPostingLine();"); }
     return velrolor.HandleTable.AddEnv(postingLine);
   }
-  static int GetPostingHeader(int envPR)
+  internal static int GetPostingHeader(int envPR)
   {
     var postingHeader = ((SolleMex.Schema.cPostingRecord)velrolor.HandleTable.GetEnv(envPR)).PostingHeader;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine("cPostingHeader postingHeader = postingRecord.PostingHeader;"); }
@@ -221,7 +221,7 @@ static partial class Module1
     // it again, so every call returns a new handle.
     return velrolor.HandleTable.AddEnv(postingHeader);
   }
-  static void SetDocumentDate(int envPH, double belegdatum)
+  internal static void SetDocumentDate(int envPH, double belegdatum)
   {
     var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
     // The date arrives as an OLE Automation date: days since 30 December 1899 as a double, with
@@ -233,33 +233,33 @@ static partial class Module1
     // out of the replay line.
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.DocumentDate = new DateTime({oADate2.Year},{oADate2.Month},{oADate2.Day});"); }
   }
-  unsafe static void SetDocumentNumber(int envPH, sbyte* szBelegnr)
+  internal unsafe static void SetDocumentNumber(int envPH, sbyte* szBelegnr)
   {
     var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
     string _ = new string(szBelegnr);
     postingHeader.DocumentNumber = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.DocumentNumber =\"{_}\";"); }
   }
-  unsafe static void SetDocumentNumberRange(int envPH, sbyte* szBelegkreis)
+  internal unsafe static void SetDocumentNumberRange(int envPH, sbyte* szBelegkreis)
   {
     var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
     string _ = new string(szBelegkreis);
     postingHeader.DocumentNumberRange = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.DocumentNumberRange = \"{_}\";"); }
   }
-  unsafe static void SetForeignDocumentNumber(int envPH, sbyte* szOpbelegnr)
+  internal unsafe static void SetForeignDocumentNumber(int envPH, sbyte* szOpbelegnr)
   {
     var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
     string _ = new string(szOpbelegnr);
     postingHeader.ForeignDocumentNumber = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.ForeignDocumentNumber=\"{_}\";"); }
   }
-  static void SetNetPaymentPeriod(int envPH, int zahltage)
+  internal static void SetNetPaymentPeriod(int envPH, int zahltage)
   {
     ((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).NetPaymentPeriod = zahltage;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.NetPaymentPerions={zahltage};"); }
   }
-  static void SetDiscountInPercent1(int envPH, double dSkonto)
+  internal static void SetDiscountInPercent1(int envPH, double dSkonto)
   {
     var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
     // The cast to decimal throws OverflowException for NaN, infinity or values outside the decimal
@@ -270,31 +270,31 @@ static partial class Module1
     // decimal separator.
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine(string.Format(netwr.Bmd.EnvSettings.CI.NumberFormat, "postingHeader.DiscountInPercent1=(Decimal){0};", new object[] { dSkonto })); }
   }
-  static void SetDiscountInPercent2(int envPH, double dSkonto)
+  internal static void SetDiscountInPercent2(int envPH, double dSkonto)
   {
     var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
     decimal discountInPercent = (decimal)dSkonto;
     postingHeader.DiscountInPercent2 = discountInPercent;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine(string.Format(netwr.Bmd.EnvSettings.CI.NumberFormat, "postingHeader.DiscountInPercent2=(Decimal){0};", new object[] { dSkonto })); }
   }
-  static void SetDiscountPaymentPeriod1(int envPH, int skontotage)
+  internal static void SetDiscountPaymentPeriod1(int envPH, int skontotage)
   {
     ((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).DiscountPaymentPeriod1 = skontotage;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.DiscountPaymentPeriod1={skontotage};"); }
   }
-  static void SetDiscountPaymentPeriod2(int envPH, int skontotage)
+  internal static void SetDiscountPaymentPeriod2(int envPH, int skontotage)
   {
     ((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).DiscountPaymentPeriod2 = skontotage;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.DiscountPaymentPeriod2={skontotage};"); }
   }
-  static void SetReverseCharge(int envPH, [MarshalAs(UnmanagedType.U1)] bool bReverseCharge)
+  internal static void SetReverseCharge(int envPH, [MarshalAs(UnmanagedType.U1)] bool bReverseCharge)
   {
     ((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).ReverseCharge = bReverseCharge;
     // bool.ToString gives "True" or "False", so it is lower-cased to form a valid C# literal in
     // the trace.
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.ReverseCharge={bReverseCharge.ToString().ToLowerInvariant()};"); }
   }
-  unsafe static void SetUnpaidItemNumber(int envPH, sbyte* szOpbelegnr)
+  internal unsafe static void SetUnpaidItemNumber(int envPH, sbyte* szOpbelegnr)
   {
     var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
     string _ = new string(szOpbelegnr);
@@ -302,28 +302,28 @@ static partial class Module1
     // The value is written to the trace without quotes, unlike the other string setters.
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.UnpaidItemNumber={_};"); }
   }
-  unsafe static void SetTaxCountry(int envPL, sbyte* szVal)
+  internal unsafe static void SetTaxCountry(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.TaxCountry = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.TaxCountry=\"{_}\";"); }
   }
-  unsafe static void SetDebitAccount(int envPL, sbyte* szSoll)
+  internal unsafe static void SetDebitAccount(int envPL, sbyte* szSoll)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szSoll);
     postingLine.DebitAccount = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.DebitAccount=\"{_}\";"); }
   }
-  unsafe static void SetCreditAccount(int envPL, sbyte* szHaben)
+  internal unsafe static void SetCreditAccount(int envPL, sbyte* szHaben)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szHaben);
     postingLine.CreditAccount = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.CreditAccount=\"{_}\";"); }
   }
-  static void SetDebitAccountType(int envPL, [MarshalAs(UnmanagedType.U1)] bool bDebi, [MarshalAs(UnmanagedType.U1)] bool bKred)
+  internal static void SetDebitAccountType(int envPL, [MarshalAs(UnmanagedType.U1)] bool bDebi, [MarshalAs(UnmanagedType.U1)] bool bKred)
   {
     var p = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     // bDebi takes precedence over bKred. If both are false, the account is treated as an
@@ -347,7 +347,7 @@ static partial class Module1
       }
     }
   }
-  static void SetCreditAccountType(int envPL, [MarshalAs(UnmanagedType.U1)] bool bDebi, [MarshalAs(UnmanagedType.U1)] bool bKred)
+  internal static void SetCreditAccountType(int envPL, [MarshalAs(UnmanagedType.U1)] bool bDebi, [MarshalAs(UnmanagedType.U1)] bool bKred)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     // Same precedence as for the debit side: debtor first, then creditor, otherwise impersonal.
@@ -370,129 +370,129 @@ static partial class Module1
       }
     }
   }
-  static void SetWritePekoFile(int envPL, [MarshalAs(UnmanagedType.U1)] bool bWritePekoFile)
+  internal static void SetWritePekoFile(int envPL, [MarshalAs(UnmanagedType.U1)] bool bWritePekoFile)
   {
     ((SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL)).WritePekoFile = bWritePekoFile;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.WritePekoFile={bWritePekoFile.ToString().ToLowerInvariant()};"); }
   }
-  unsafe static void SetAccountNumber(int envPL, sbyte* szKnr)
+  internal unsafe static void SetAccountNumber(int envPL, sbyte* szKnr)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szKnr);
     postingLine.AccountNumber = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.AccountNumber=\"{_}\";"); }
   }
-  unsafe static void SetAddress(int envPL, sbyte* szStrasse)
+  internal unsafe static void SetAddress(int envPL, sbyte* szStrasse)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szStrasse);
     postingLine.Adress = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.Adress=\"{_}\";"); }
   }
-  unsafe static void SetCity(int envPL, sbyte* szOrt)
+  internal unsafe static void SetCity(int envPL, sbyte* szOrt)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szOrt);
     postingLine.City = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.City=\"{_}\";"); }
   }
-  unsafe static void SetPostalCode(int envPL, sbyte* szPLZ)
+  internal unsafe static void SetPostalCode(int envPL, sbyte* szPLZ)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szPLZ);
     postingLine.PostalCode = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.PostalCode=\"{_}\";"); }
   }
-  unsafe static void SetCountry(int envPL, sbyte* szLand)
+  internal unsafe static void SetCountry(int envPL, sbyte* szLand)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szLand);
     postingLine.Country = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.Country=\"{_}\";"); }
   }
-  unsafe static void SetCompanyName(int envPL, sbyte* szVal)
+  internal unsafe static void SetCompanyName(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.CompanyName = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.CompanyName=\"{_}\";"); }
   }
-  unsafe static void SetBankAccountNumber(int envPL, sbyte* szVal)
+  internal unsafe static void SetBankAccountNumber(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.BankAccountNumber = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.BankAccountNumber=\"{_}\";"); }
   }
-  unsafe static void SetNationalBic(int envPL, sbyte* szVal)
+  internal unsafe static void SetNationalBic(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.NationalBIC = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.NationalBIC=\"{_}\";"); }
   }
-  unsafe static void SetIban(int envPL, sbyte* szVal)
+  internal unsafe static void SetIban(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.IBAN = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.IBAN=\"{_}\";"); }
   }
-  unsafe static void SetInternationalBic(int envPL, sbyte* szVal)
+  internal unsafe static void SetInternationalBic(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.InternationalBIC = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.InternationalBIC=\"{_}\";"); }
   }
-  unsafe static void SetTitle2(int envPL, sbyte* szVal)
+  internal unsafe static void SetTitle2(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.Title = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.Title=\"{_}\";"); }
   }
-  unsafe static void SetContactPerson(int envPL, sbyte* szVal)
+  internal unsafe static void SetContactPerson(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.ContactPerson = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.ContactPerson=\"{_}\";"); }
   }
-  unsafe static void SetEmail(int envPL, sbyte* szVal)
+  internal unsafe static void SetEmail(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.EMail = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.EMail=\"{_}\";"); }
   }
-  unsafe static void SetPhoneNumber(int envPL, sbyte* szVal)
+  internal unsafe static void SetPhoneNumber(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.PhoneNumber = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.PhoneNumber=\"{_}\";"); }
   }
-  unsafe static void SetFax(int envPL, sbyte* szVal)
+  internal unsafe static void SetFax(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.Fax = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.Fay=\"{_}\";"); }
   }
-  unsafe static void SetPersonalAccountVit(int envPL, sbyte* szVal)
+  internal unsafe static void SetPersonalAccountVit(int envPL, sbyte* szVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     string _ = new string(szVal);
     postingLine.PersonalAccount_VIT = _;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.PersonalAccou8nt_VIT=\"{_}\";"); }
   }
-  static void SetLineNetPaymentPeriod(int envPL, int lVal)
+  internal static void SetLineNetPaymentPeriod(int envPL, int lVal)
   {
     ((SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL)).NetPaymentPeriod = lVal;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.NetPaymentPeriod={lVal};"); }
   }
-  static void SetLineDiscountInPercent1(int envPL, double dVal)
+  internal static void SetLineDiscountInPercent1(int envPL, double dVal)
   {
     var postingLine = (SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL);
     decimal discountInPercent = (decimal)dVal;
@@ -500,7 +500,7 @@ static partial class Module1
     // Unlike the header setters, this trace line writes the value without a decimal cast.
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine(string.Format(netwr.Bmd.EnvSettings.CI.NumberFormat, "postingLine.DiscountInPercent1={0};", new object[] { dVal })); }
   }
-  static void SetLineDiscountPaymentPeriod1(int envPL, int lVal)
+  internal static void SetLineDiscountPaymentPeriod1(int envPL, int lVal)
   {
     ((SolleMex.Schema.cPostingLine)velrolor.HandleTable.GetEnv(envPL)).DiscountPaymentPeriod1 = lVal;
     if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingLine.DiscountPaymentPeriod1={lVal};"); }

@@ -6,6 +6,7 @@ using System.Security;
 
 internal partial class Module1
 {
+#if false // declared in Module1.cs
 	[DllImport("kernel32.dll", EntryPoint = "HeapDestroy", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity()]
@@ -20,6 +21,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity()]
 	internal static extern unsafe int strncpy_s(sbyte* p0, uint p1, sbyte* p2, uint p3);
+#endif
 
 	/// <summary>
 	/// Every setter below resolves envPL through the handle table and casts it to cPostingLine. A
@@ -290,6 +292,23 @@ internal partial class Module1
 		pelsaria.CAMT.Acct _Tmp = *_Left;
 		*_Left = *_Right;
 		*_Right = _Tmp;
+	}
+
+	/// <summary>
+	/// Imports a camt.052/053/054 file, plain XML or a ZIP of such files. Each booking reaches the
+	/// host as a ZAHLUNG record through pfnInsert, together with pCookie; a message for the user
+	/// comes back in pdsMeldung. useDate is a pelsaria.CAMT.UseDate.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool ImportCamtFile(sbyte* szFileName, int useDate, [MarshalAs(UnmanagedType.U1)] bool noSkipCamt54, delegate* unmanaged[Cdecl]<ZAHLUNG*, void*, void> pfnInsert, void* pCookie, NativeText* pdsMeldung)
+	{
+		String meldung = String.Empty;
+		Camt.ImportHelper importHelper = new Camt.ImportHelper(pCookie, pfnInsert, (pelsaria.CAMT.UseDate)useDate);
+
+		bool result = new Camt.Importer().ImportFile(new String(szFileName), importHelper.Insert, ref meldung, noSkipCamt54);
+
+		MarshalString(meldung, pdsMeldung);
+		return result;
 	}
 
 	internal static void ApplyDarkMode([MarshalAs(UnmanagedType.U1)] bool useDarkMode, uint backColor, uint foreColor)

@@ -12,10 +12,10 @@ using velrolor.LSE;
 using velrolor.LSE.v202203;
 using velrolor.MySQL;
 using velrolor.RegExpression;
-using pelsaria.EBO;
+using pelsaria.Inkasso;
 using Arbeitsstättenmerkmale = netwr.LSE.Arbeitsstättenmerkmale;
 using Data = netwr.LSE.Data;
-using LseMeldung = netwr.LSE.LseMeldung;
+using LseMeldung = velrolor.LSE.Meldung;
 using MWStAbrechnung = netwr.MWStAbrechnung;
 
 internal partial class Module1
@@ -245,6 +245,7 @@ internal partial class Module1
 		{
 			sl.Arbeitsstaettenmerkmale.ARB = "J";
 			sl.Arbeitsstaettenmerkmale.ARBANZ = (int)cntApm;
+			sl.Arbeitsstaettenmerkmale.ARBANZSpecified = true;
 			List<ArbeitsstaettenmerkmaleArbeitsstaette> list = new List<ArbeitsstaettenmerkmaleArbeitsstaette>();
 			if (cntApm > 0u)
 			{
@@ -503,6 +504,7 @@ internal partial class Module1
 		RegExpression.FreeRegex(env);
 	}
 
+#if false // MarshalString(string, NativeBuffer*) stands in Module1.3.cs
 	/// <summary>
 	/// The string is converted to ANSI, copied into the native buffer, and the temporary HGlobal
 	/// memory is freed right away. A null or empty string leaves the target untouched.
@@ -520,6 +522,7 @@ internal partial class Module1
 			Marshal.FreeHGlobal(value);
 		}
 	}
+#endif
 
 	internal unsafe static void MarshalString(string s, NativeText* pResult)
 	{
@@ -768,7 +771,7 @@ internal partial class Module1
 	{
 		// The dialog calls ResumeThread as its start procedure, which resumes the given native
 		// thread once the dialog is running.
-		ResumeThreadHelper resumeThreadHelper = new ResumeThreadHelper(thread);
+		ResumeThreadHelper resumeThreadHelper = new ResumeThreadHelper((void*)thread);
 		FunctionDelegate startProcedure = resumeThreadHelper.ResumeThread;
 		IntPtr parent2 = new IntPtr((void*)parent);
 		FortschrittDlg.ShowDialog(iEnv, parent2, startProcedure);

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Net.Http;
 using pelsaria.Konfipay;
+using EnvSettings = pelsaria.Konfipay.EnvSettings;
 using velrolor;
 using pelsaria.MailHelper;
 using System.Windows.Forms;
@@ -20,7 +21,6 @@ using pelsaria.Belege.skaocr;
 using pelsaria.Belege.skaocr.Util;
 using pelsaria.Belege.skaocr.Konto;
 using pelsaria.Belege.skaocr.XML;
-using netwr.Util;
 using netwr.SkaOcrBelege;
 
 internal partial class Module1
@@ -57,6 +57,15 @@ internal partial class Module1
             }
         }
         Module1.MarshalString(stringBuilder.ToString(), pdsHinweis);
+    }
+    /// <summary>
+    /// The API's base address comes from the setting "konfipay.baseaddress". The caller must
+    /// release the client with DisposeKonfipayClient.
+    /// </summary>
+    unsafe internal static int CreateKonfipayClient(sbyte* szApiKey)
+    {
+        string baseAddress = ConfigurationManager.AppSettings["konfipay.baseaddress"];
+        return HandleTable.AddEnv(new KonfipayClient(baseAddress, new string(szApiKey)));
     }
     /// <summary>
     /// The table entry is removed even when no client is stored under the handle, so a second call
@@ -482,15 +491,15 @@ internal partial class Module1
 		}
 	}
 	/// <summary>
-	/// cmd indexes CommandHelper.Commands directly, so it must be a valid index into that table.
+	/// cmd is the host's command id, looked up in CommandHelper.Commands; it must be one listed there.
 	/// </summary>
 	internal static void ExecutePdfCommand(int env, int cmd)
 	{
-		((PdfFormContainer)HandleTable.GetEnv(env)).OnCommand(CommandHelper.Commands[cmd].command);
+		((PdfFormContainer)HandleTable.GetEnv(env)).OnCommand(Array.Find(CommandHelper.Commands, c => c.cmd == (PdfMDI.Cmd.CMD)cmd).command);
 	}
 	internal static int QueryPdfCommand(int env, int cmd)
 	{
-		return ((PdfFormContainer)HandleTable.GetEnv(env)).OnUpdateCommand(CommandHelper.Commands[cmd].command);
+		return ((PdfFormContainer)HandleTable.GetEnv(env)).OnUpdateCommand(Array.Find(CommandHelper.Commands, c => c.cmd == (PdfMDI.Cmd.CMD)cmd).command);
 	}
 	[return: MarshalAs(UnmanagedType.I1)]
 	internal static bool IsPdfModified(int env)
@@ -529,19 +538,19 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static OCR.COCRAdress* InitAddressRecord(OCR.COCRAdress* address)
 	{
-		int* fields = (int*)address;
+		void** fields = (void**)address;
 		for (int i = 0; i < 11; i++)
 		{
-			fields[i] = 0;
+			fields[i] = null;
 		}
 		return address;
 	}
 	unsafe internal static void FreeAddressRecord(OCR.COCRAdress* address)
 	{
-		int* fields = (int*)address;
+		void** fields = (void**)address;
 		for (int i = 0; i < 11; i++)
 		{
-			Module1.xl((void*)fields[i]);
+			Module1.xl(fields[i]);
 		}
 	}
 	/// <summary>
@@ -549,10 +558,10 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static void FreeBankRecord(OCR.COCRBank* bank)
 	{
-		int* fields = (int*)bank;
+		void** fields = (void**)bank;
 		for (int i = 0; i < 4; i++)
 		{
-			Module1.xl((void*)fields[i]);
+			Module1.xl(fields[i]);
 		}
 	}
 	/// <summary>
@@ -743,8 +752,8 @@ internal partial class Module1
 	{
 		if (target != source)
 		{
-			ln(target, true, 0u);
-			Module1.MoveString(target, source);
+			TidyString(target, true, 0u);
+			Module1.MoveString((NativeBuffer*)target, (NativeBuffer*)source);
 		}
 		return target;
 	}

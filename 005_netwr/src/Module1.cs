@@ -428,6 +428,8 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long PutChars(StreamBuffer* p0, sbyte* p1, long p2);
 
+	// An export of the host program itself; the host stand-in serves it from libhost.so (stubs/host).
+	[DllImport("host", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "EFGetRegIntA", ExactSpelling = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint EFGetRegIntA(sbyte* p0, sbyte* p1, int p2, sbyte* p3);

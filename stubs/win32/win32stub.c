@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Windows system DLLs that the job paths call through P/Invoke under Mono:
  * USER32 (SendMessageA/W, PostMessageA/W), KERNEL32 (HeapCreate, HeapAlloc, HeapFree, HeapDestroy,
- * Sleep, CreateThread, ResumeThread) and MSVCR100 (strcpy_s, strncpy_s; the rest of MSVCR100,
+ * GlobalAlloc, GlobalFree, Sleep, CreateThread, ResumeThread) and MSVCR100 (strcpy_s, strncpy_s; the rest of MSVCR100,
  * e.g. memmove and free, resolves to libc, which this library links).
  *
  * The window behind the messages is the native host's: the host (or a test) registers its window
@@ -207,6 +207,32 @@ EXPORT int HeapDestroy(void *heap)
 	munmap(h, sizeof *h);
 	pthread_mutex_unlock(&heap_lock);
 	return 1;
+}
+
+/* ---------------- KERNEL32 global memory ---------------- */
+
+/* Fixed blocks (GMEM_FIXED): the pointer is the handle. Fresh mappings are zero (GMEM_ZEROINIT). */
+#define GLOBAL_MAGIC 0x424F4C47u
+struct global { uint64_t mapped; uint32_t magic; uint32_t pad; };
+
+EXPORT void *GlobalAlloc(uint32_t flags, uint32_t bytes)
+{
+	(void)flags;
+	struct global *g = lowalloc(sizeof *g + bytes);
+	if (g == NULL) { errno = ERROR_NOT_ENOUGH_MEMORY; return NULL; }
+	g->mapped = sizeof *g + bytes; g->magic = GLOBAL_MAGIC;
+	return g + 1;
+}
+
+/* Returns NULL when the block is freed, the handle itself when it is not one. */
+EXPORT void *GlobalFree(void *mem)
+{
+	if (mem == NULL) return NULL;
+	struct global *g = (struct global *)mem - 1;
+	if (g->magic != GLOBAL_MAGIC) { errno = ERROR_INVALID_HANDLE; return mem; }
+	g->magic = 0;
+	munmap(g, g->mapped);
+	return NULL;
 }
 
 /* ---------------- KERNEL32 threads ---------------- */

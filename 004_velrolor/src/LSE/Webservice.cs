@@ -88,6 +88,11 @@ namespace velrolor.LSE
             if (UseTestSystem())
                 urlProd = urlTest;
 
+            // A set base address takes the portal's place, e.g. http://127.0.0.1:port for a stand-in.
+            var baseAddress = EnvSettings.GetAppSetting("velrolor.LSE.BaseAddress");
+            if (!string.IsNullOrEmpty(baseAddress))
+                urlProd = baseAddress.TrimEnd('/') + new Uri(urlProd).AbsolutePath;
+
             return urlProd;
         }
 

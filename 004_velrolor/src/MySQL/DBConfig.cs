@@ -11,7 +11,11 @@ namespace velrolor.MySQL {
         public enum Engine {
             ENG_BTR = 1,
             ENG_MYSQL,
-            ENG_MSSQL
+            ENG_MSSQL,
+            // The names the dialogs use for the same engines.
+            Btrieve = ENG_BTR,
+            MySQL = ENG_MYSQL,
+            MSSQL = ENG_MSSQL
         }
 
         public const string		sZuletztVerwendet		= "<zuletzt verwendet>";

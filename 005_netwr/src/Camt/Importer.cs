@@ -161,7 +161,7 @@ namespace Camt
             }
             catch (Exception e)
             {
-                if (pelsaria.CAMT.EnvSettings.TraceCamt.Level >= System.Diagnostics.TraceLevel.Error)
+                if (EnvSettings.TraceCamt.Level >= System.Diagnostics.TraceLevel.Error)
                 {
                     System.Diagnostics.Trace.WriteLine(e);
                 }

@@ -22,6 +22,27 @@ namespace netwr
             return true;
         }
 
+        /// <summary>
+        /// Asks the host through its native interface (first virtual function) for the balance of
+        /// account sKnr, the preview balance when bVorschau is set.
+        /// </summary>
+        public virtual decimal GetSaldo(string sKnr, [MarshalAs(UnmanagedType.U1)] bool bVorschau)
+        {
+            System.IntPtr szKnr = Marshal.StringToHGlobalAnsi(sKnr);
+            long saldo = ((delegate* unmanaged[Thiscall]<INativeZendadorProxy*, sbyte*, byte, long>)pNativeZendador->vtbl[0])(pNativeZendador, (sbyte*)szKnr, bVorschau ? (byte)1 : (byte)0);
+            Marshal.FreeHGlobal(szKnr);
+            return decimal.FromOACurrency(saldo);
+        }
+
+        /// <summary>
+        /// Asks the host (second virtual function) whether it offers a preview for the traffic lights.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool CanAmpelVorschau()
+        {
+            return ((delegate* unmanaged[Thiscall]<INativeZendadorProxy*, byte>)pNativeZendador->vtbl[1])(pNativeZendador) != 0;
+        }
+
         private INativeZendadorProxy* pNativeZendador;
     }
 }
