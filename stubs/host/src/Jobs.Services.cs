@@ -78,18 +78,24 @@ namespace host
 		}
 
 		/// <summary>
-		/// ebo USER PASSWORD mappings|values FILE.csv: account mappings (account;taxonomy id;text) or
-		/// taxonomy values (taxonomy id;amount) to the EBO service (the host calls 008's client).
+		/// ebo USER PASSWORD mappings|values FILE.csv|FILE.xlsx: account mappings (account;taxonomy
+		/// id;text) or taxonomy values (taxonomy id;amount) to the EBO service (the host calls 008's
+		/// client); an .xlsx file goes up as the file, first sheet, columns in the same order.
 		/// </summary>
 		public static Action Ebo(HostWindow host, string[] a)
 		{
 			pelsaria.EBO.EboWCFService.EboWebserviceClient client = new pelsaria.EBO.EboWCFService.EboWebserviceClient();
 			client.ClientCredentials.UserName.UserName = a[0];
 			client.ClientCredentials.UserName.Password = a[1];
-			List<string[]> rows = Lines(a[3]).Select(l => Split(l, 3)).ToList();
+			bool xlsx = a[3].EndsWith(".xlsx", StringComparison.OrdinalIgnoreCase);
+			List<string[]> rows = xlsx ? null : Lines(a[3]).Select(l => Split(l, 3)).ToList();
 			try
 			{
-				string[] answer = a[2] == "values"
+				string[] answer = xlsx
+					? (a[2] == "values"
+						? client.uploadTaxonomyValuesFile(File.ReadAllBytes(a[3]), Path.GetFileName(a[3]), 0, 0, 1)
+						: client.uploadMappingsFile(File.ReadAllBytes(a[3]), Path.GetFileName(a[3]), 0, 1, 0, 2))
+					: a[2] == "values"
 					? client.uploadTaxonomyValues(rows.Select(r => new pelsaria.EBO.EboWCFService.taxonomyValueObject { taxonomyId = r[0], taxonomyValue = decimal.Parse(r[1], CultureInfo.CurrentCulture) }).ToArray())
 					: client.uploadMappings(rows.Select(r => new pelsaria.EBO.EboWCFService.mappingObject { accountNumber = r[0], taxonomyId = r[1], description = r[2] }).ToArray());
 				foreach (string line in answer)
