@@ -93,7 +93,23 @@ namespace Tests
         {
             Thread.CurrentThread.CurrentCulture = oldCulture;
             m.Dispose();
+            if (domain != null)
+                AppDomain.Unload(domain);
             try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        private AppDomain domain;
+
+        /// <summary>
+        /// The jobs that read their address from the .config run in an AppDomain whose .config holds
+        /// the setting (as in LseTests and VelrolorTests).
+        /// </summary>
+        private HostBridgeSettingsJobs InDomain(string key, string value)
+        {
+            string config = Write("host.config", new XElement("configuration", new XElement("appSettings",
+                new XElement("add", new XAttribute("key", key), new XAttribute("value", value)))).ToString());
+            domain = AppDomain.CreateDomain("hostbridge", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            return (HostBridgeSettingsJobs)domain.CreateInstanceAndUnwrap(typeof(HostBridgeSettingsJobs).Assembly.FullName, typeof(HostBridgeSettingsJobs).FullName);
         }
 
         private string Write(string name, string text)
@@ -380,6 +396,57 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void LseListIsFiledAndThePortalsPdfSaved()
+        {
+            var sl = new velrolor.LSE.v202203.saldenliste();
+            sl.Identifikationsmerkmale.JAHR = "LSE2022";
+            sl.Identifikationsmerkmale.KZZ = "A12345";
+            sl.Identifikationsmerkmale.SOFTWARE = "Test";
+            sl.Arbeitsstaettenmerkmale.ARB = "N";
+            sl.GuV.UMSATZ.ELAND.betrag = 1234.5m;
+            string xml = Path.Combine(dir, "lse.xml"), pdf = Path.Combine(dir, "lse.pdf");
+            Assert.Equal(string.Empty, velrolor.LSE.LseHelper.Write2022_03(sl, xml, null));
+
+            using (var portal = new LsePortal.LsePortalServer("client-1", "geheim"))
+            {
+                portal.Start(LsePortal.LsePortalServer.FreePort());
+                Assert.Equal("True|", InDomain("velrolor.LSE.BaseAddress", portal.BaseAddress).LseTransfer(xml, pdf, "client-1", "geheim"));
+            }
+
+            using (var doc = UglyToad.PdfPig.PdfDocument.Open(pdf))
+            {
+                string text = string.Concat(doc.GetPages().Select(p => p.Text)).Replace(" ", "");
+                Assert.Contains("Saldenliste-Erstmeldung", text);
+                Assert.Contains("GuV/UMSATZ/ELAND:1234.5", text);
+            }
+        }
+
+        [Fact]
+        public void VatIdOnlineAnswerComesBackInTheHostsFields()
+        {
+            string register = Write("register.xml", "<register><ustid id=\"ATU12345678\" name=\"Muster GmbH\" strasse=\"Hauptstraße 1\" plz=\"1010\" ort=\"Wien\" /></register>");
+            using (var server = new UstidOnline.UstidOnlineServer(register))
+            {
+                server.Start(UstidOnline.UstidOnlineServer.FreePort());
+                string[] answer = InDomain("velrolor.UstidOnline.Url", server.Url).UstIdOnline("DE123456789", "ATU12345678", "Muster GmbH", "Nebenweg 2", "1010", "Wien");
+
+                Assert.Equal(new[] { "True", "200", "Die angefragte USt-IdNr. ist gültig. ", "ABAA", DateTime.Today.ToString("yyyy-MM-dd") }, answer.Take(5));
+                Assert.Contains("UstId_2=ATU12345678&Firmenname=Muster+GmbH", answer[5]);
+            }
+        }
+
+        [Fact]
+        public void KonfipayClientTakesTheConfiguredAddressAndDownloadsTheStatement()
+        {
+            string data = Path.Combine(dir, "konfipay");
+            Directory.CreateDirectory(Path.Combine(data, "4711"));
+            File.WriteAllText(Path.Combine(data, "4711", "a.xml"), CamtTests.Camt053);
+            string stub = Path.Combine(ChildServer.RepoRoot, "stubs", "konfipay", "konfipay_stub.py");
+            using (ChildServer server = new ChildServer($"\"{stub}\" --dir \"{data}\" --api-key k --port {{port}}"))
+                Assert.Equal(CamtTests.Camt053, InDomain("konfipay.baseaddress", "http://127.0.0.1:" + server.Port).KonfipayDownload("k", "4711"));
+        }
+
         // The dialog's values go back into the host's buffers, each cut to fit its size.
         [Fact]
         public void DbConfigDialogWritesTheValuesBackIntoTheHostsBuffers()
@@ -412,6 +479,72 @@ namespace Tests
             Assert.Equal("root", new string(texts[1]));
             Assert.Equal("fibu", new string(texts[3]));
             Assert.Equal(3307, port);
+        }
+    }
+
+    /// <summary>
+    /// Runs in the AppDomain that HostBridgeTests.InDomain makes: the jobs called as stubs/host calls
+    /// them, their results handed back as text.
+    /// </summary>
+    public unsafe class HostBridgeSettingsJobs : MarshalByRefObject
+    {
+        // The host's culture (the service's dates are German), as in VelrolorSettingsTests.
+        public HostBridgeSettingsJobs()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-AT");
+        }
+
+        public string LseTransfer(string xml, string pdf, string user, string password)
+        {
+            using (var m = new HostMemory())
+            {
+                NativeText* pds = m.Text();
+                bool ok = Module1.TransferXmlToPdf(m.A(xml), m.A(pdf), velrolor.LSE.Meldung.Erstmeldung, m.A(user), m.A(password), false, m.A(""), m.A(""), m.A(""), m.A(""), m.A(""), pds);
+                string result = ok + "|" + HostMemory.Read(pds);
+                Module1.ReleaseHeap(pds);
+                return result;
+            }
+        }
+
+        /// <summary>ok, error code, error text, the four match letters, the date, the URL.</summary>
+        public string[] UstIdOnline(string own, string id, string name, string street, string zip, string city)
+        {
+            using (var m = new HostMemory())
+            {
+                NativeText* result = m.Text(), url = m.Text(), xml = m.Text(), ab = m.Text(), bis = m.Text();
+                sbyte* erg = (sbyte*)m.Buffer(4);
+                int error;
+                double datum;
+                bool ok = Module1.CheckUstIdOnline(false, m.A(own), m.A(id), m.A(name), m.A(street), m.A(zip), m.A(city), result, url, xml,
+                    false, m.A(""), m.A(""), m.A(""), m.A(""), m.A(""), erg, erg + 1, erg + 2, erg + 3, &error, ab, bis, &datum);
+                string[] answer = { ok.ToString(), error.ToString(), HostMemory.Read(result), new string(new[] { (char)erg[0], (char)erg[1], (char)erg[2], (char)erg[3] }),
+                    DateTime.FromOADate(datum).ToString("yyyy-MM-dd"), HostMemory.Read(url) };
+                Module1.ReleaseHeap(result);
+                Module1.ReleaseHeap(url);
+                Module1.ReleaseHeap(xml);
+                Module1.ReleaseHeap(ab);
+                Module1.ReleaseHeap(bis);
+                return answer;
+            }
+        }
+
+        /// <summary>The statement's text, or the exception text when the download fails.</summary>
+        public string KonfipayDownload(string apiKey, string account)
+        {
+            using (var m = new HostMemory())
+            {
+                int env = Module1.CreateKonfipayClient(m.A(apiKey));
+                int xml = 0;
+                NativeText* text = m.Text(), exception = m.Text();
+                bool ok = Module1.DownloadCamtFile(env, m.A(account), null, &xml, exception) && Module1.GetEnvString(xml, text);
+                string result = ok ? HostMemory.Read(text) : "Fehler: " + HostMemory.Read(exception);
+                if (xml != 0)
+                    Module1.ReleaseEnvironment(xml);
+                Module1.ReleaseHeap(text);
+                Module1.ReleaseHeap(exception);
+                Module1.DisposeKonfipayClient(env);
+                return result;
+            }
         }
     }
 
