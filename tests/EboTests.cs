@@ -76,10 +76,7 @@ namespace Tests
 
         public EboTests()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = TestDomain.FreePort();
             service.AddUser("anna", "pw");
             service.Start(port);
 
@@ -88,8 +85,7 @@ namespace Tests
             config.Descendants("endpoint").Single().SetAttributeValue("address", service.Url);
             string configFile = Path.Combine(Path.GetTempPath(), "ebo-" + port + ".config");
             config.Save(configFile);
-            domain = AppDomain.CreateDomain("ebo", null, new AppDomainSetup { ApplicationBase = dir, ConfigurationFile = configFile });
-            runner = (EboRunner)domain.CreateInstanceAndUnwrap(typeof(EboRunner).Assembly.FullName, typeof(EboRunner).FullName);
+            runner = TestDomain.Create<EboRunner>("ebo", configFile, out domain);
         }
 
         public void Dispose()

@@ -106,10 +106,7 @@ namespace Tests
         /// </summary>
         private HostBridgeSettingsJobs InDomain(string key, string value)
         {
-            string config = Write("host.config", new XElement("configuration", new XElement("appSettings",
-                new XElement("add", new XAttribute("key", key), new XAttribute("value", value)))).ToString());
-            domain = AppDomain.CreateDomain("hostbridge", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            return (HostBridgeSettingsJobs)domain.CreateInstanceAndUnwrap(typeof(HostBridgeSettingsJobs).Assembly.FullName, typeof(HostBridgeSettingsJobs).FullName);
+            return TestDomain.Create<HostBridgeSettingsJobs>("hostbridge", TestDomain.AppSetting(Path.Combine(dir, "host.config"), key, value), out domain);
         }
 
         private string Write(string name, string text)

@@ -60,10 +60,7 @@ namespace Tests
 
         public InkassoOnlineAkteTests()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = TestDomain.FreePort();
             service.AddAccount(InkassoOnlineAkteRunner.Kanzlei, InkassoOnlineAkteRunner.User, InkassoOnlineAkteRunner.Pwd);
             service.Start(port);
 
@@ -72,8 +69,7 @@ namespace Tests
             config.Descendants("endpoint").Single().SetAttributeValue("address", service.Url);
             string configFile = Path.Combine(Path.GetTempPath(), "inkasso-" + port + ".config");
             config.Save(configFile);
-            domain = AppDomain.CreateDomain("inkasso", null, new AppDomainSetup { ApplicationBase = dir, ConfigurationFile = configFile });
-            client = (InkassoOnlineAkteRunner)domain.CreateInstanceAndUnwrap(typeof(InkassoOnlineAkteRunner).Assembly.FullName, typeof(InkassoOnlineAkteRunner).FullName);
+            client = TestDomain.Create<InkassoOnlineAkteRunner>("inkasso", configFile, out domain);
         }
 
         public void Dispose()

@@ -20,10 +20,7 @@ public sealed class ChildServer : IDisposable
     /// <param name="arguments">python3's arguments; {port} stands for the port.</param>
     public ChildServer(string arguments)
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        this.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        this.Port = TestDomain.FreePort();
         this.process = new Process { StartInfo = new ProcessStartInfo("python3", arguments.Replace("{port}", this.Port.ToString()))
         {
             UseShellExecute = false,

@@ -197,11 +197,7 @@ namespace Tests
 
         private LseFiling InDomain(string baseAddress)
         {
-            string config = Path.Combine(dir, "lse.config");
-            new XDocument(new XElement("configuration", new XElement("appSettings",
-                new XElement("add", new XAttribute("key", "velrolor.LSE.BaseAddress"), new XAttribute("value", baseAddress))))).Save(config);
-            domain = AppDomain.CreateDomain("lse", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            return (LseFiling)domain.CreateInstanceAndUnwrap(typeof(LseFiling).Assembly.FullName, typeof(LseFiling).FullName);
+            return TestDomain.Create<LseFiling>("lse", TestDomain.AppSetting(Path.Combine(dir, "lse.config"), "velrolor.LSE.BaseAddress", baseAddress), out domain);
         }
 
         [Fact]

@@ -70,11 +70,7 @@ namespace Tests
         /// </summary>
         private VelrolorSettingsTests InDomain(string key, string value)
         {
-            string config = Path.Combine(dir, "velrolor.config");
-            new XDocument(new XElement("configuration", new XElement("appSettings",
-                new XElement("add", new XAttribute("key", key), new XAttribute("value", value))))).Save(config);
-            domain = AppDomain.CreateDomain("velrolor", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            return (VelrolorSettingsTests)domain.CreateInstanceAndUnwrap(typeof(VelrolorSettingsTests).Assembly.FullName, typeof(VelrolorSettingsTests).FullName);
+            return TestDomain.Create<VelrolorSettingsTests>("velrolor", TestDomain.AppSetting(Path.Combine(dir, "velrolor.config"), key, value), out domain);
         }
 
         private string Write(string name, string content)
