@@ -79,7 +79,7 @@ namespace Tests
         private readonly string dir = Path.Combine(Path.GetTempPath(), "hostbridge_" + Guid.NewGuid().ToString("N"));
         private readonly CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
         private readonly HostMemory m = new HostMemory();
-        // The program's temp folder is one per process (velrolor.Temp keeps it): the one VelrolorTests uses.
+        // The host sets the temp folder at its start; velrolor.Temp keeps the process folder it made first.
         private static readonly string tempRoot = Path.Combine(Path.GetTempPath(), "velrolor-temp-" + System.Diagnostics.Process.GetCurrentProcess().Id);
 
         public HostBridgeTests()
@@ -162,7 +162,7 @@ namespace Tests
             Module1.CreateNamedTmpFile(file, m.A("beleg.pdf"));
             Module1.CreateTmpDir(folder);
 
-            Assert.StartsWith(tempRoot, new string(file));
+            Assert.StartsWith(velrolor.Temp.Temp.ProcessDir.FullName, new string(file));
             Assert.EndsWith("beleg.pdf", new string(file));
             Assert.True(Directory.Exists(new string(folder)));
             Module1.DeleteTmpDir(folder);
@@ -461,7 +461,7 @@ namespace Tests
             {
                 timer.Tick += delegate
                 {
-                    Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    Form dlg = Application.OpenForms.OfType<bridge::DBConfigDlg>().FirstOrDefault(f => f.Modal);
                     if (dlg != null)
                         dlg.AcceptButton.PerformClick();
                 };

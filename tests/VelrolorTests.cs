@@ -384,6 +384,9 @@ namespace Tests
                 ((Button)Field(dlg, "btnCancel")).PerformClick();
                 Assert.True(cancel.IsCancellationRequested);
             }
+            // The dialog ran without its own modal loop: the messages it left are handled here, or the
+            // next modal dialog of this thread would take them and close at once.
+            Application.DoEvents();
         }
 
         [Fact]
