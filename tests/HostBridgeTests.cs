@@ -407,7 +407,7 @@ namespace Tests
 
             using (var portal = new LsePortal.LsePortalServer("client-1", "geheim"))
             {
-                portal.Start(LsePortal.LsePortalServer.FreePort());
+                portal.Start(TestDomain.FreePort());
                 Assert.Equal("True|", InDomain("velrolor.LSE.BaseAddress", portal.BaseAddress).LseTransfer(xml, pdf, "client-1", "geheim"));
             }
 
@@ -425,7 +425,7 @@ namespace Tests
             string register = Write("register.xml", "<register><ustid id=\"ATU12345678\" name=\"Muster GmbH\" strasse=\"Hauptstraße 1\" plz=\"1010\" ort=\"Wien\" /></register>");
             using (var server = new UstidOnline.UstidOnlineServer(register))
             {
-                server.Start(UstidOnline.UstidOnlineServer.FreePort());
+                server.Start(TestDomain.FreePort());
                 string[] answer = InDomain("velrolor.UstidOnline.Url", server.Url).UstIdOnline("DE123456789", "ATU12345678", "Muster GmbH", "Nebenweg 2", "1010", "Wien");
 
                 Assert.Equal(new[] { "True", "200", "Die angefragte USt-IdNr. ist gültig. ", "ABAA", DateTime.Today.ToString("yyyy-MM-dd") }, answer.Take(5));

@@ -211,7 +211,7 @@ namespace Tests
 
             using (var portal = new LsePortal.LsePortalServer("client-1", "geheim"))
             {
-                portal.Start(LsePortal.LsePortalServer.FreePort());
+                portal.Start(TestDomain.FreePort());
                 Assert.Equal(string.Empty, InDomain(portal.BaseAddress).Transfer(xml, pdf, Meldung.Korrekturmeldung, "client-1", "geheim"));
             }
 
@@ -233,7 +233,7 @@ namespace Tests
 
             using (var portal = new LsePortal.LsePortalServer("client-1", "geheim"))
             {
-                portal.Start(LsePortal.LsePortalServer.FreePort());
+                portal.Start(TestDomain.FreePort());
                 Assert.Equal("Die Datei ist keine Saldenliste (Wurzelelement rechnung).",
                     InDomain(portal.BaseAddress).Transfer(xml, pdf, Meldung.Erstmeldung, "client-1", "geheim"));
             }

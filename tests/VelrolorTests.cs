@@ -150,7 +150,7 @@ namespace Tests
                 "<ustid id=\"ATU87654321\" name=\"Alt KG\" ort=\"Graz\" gueltig_ab=\"01.01.2010\" gueltig_bis=\"31.12.2015\" />" +
                 "</register>");
             var server = new UstidOnline.UstidOnlineServer(register);
-            server.Start(UstidOnline.UstidOnlineServer.FreePort());
+            server.Start(TestDomain.FreePort());
             return server;
         }
 
@@ -171,7 +171,7 @@ namespace Tests
         [Fact]
         public void CheckUstIDOnline_NoServiceOrNoCountry_SaysWhy()
         {
-            InDomain("velrolor.UstidOnline.Url", "http://127.0.0.1:" + UstidOnline.UstidOnlineServer.FreePort() + "/evatrRPC").UstidNoService();
+            InDomain("velrolor.UstidOnline.Url", "http://127.0.0.1:" + TestDomain.FreePort() + "/evatrRPC").UstidNoService();
         }
 
         // ---------- 4. support info ----------
