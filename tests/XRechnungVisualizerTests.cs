@@ -208,7 +208,9 @@ public class XRechnungVisualizerTests : IDisposable
         File.WriteAllText(path, "Das ist keine Rechnung.");
         Control<TextBox>("txtFile").Text = path;
 
-        // The message box is modal: a timer on the same thread reads and closes it.
+        // The message box is modal: a timer on the same thread reads and closes it. Messages that
+        // earlier forms of this thread left are handled first, or the box would take them and close.
+        Application.DoEvents();
         string message = null;
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (s, e) =>
