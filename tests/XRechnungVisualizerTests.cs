@@ -191,6 +191,17 @@ public class XRechnungVisualizerTests : IDisposable
     }
 
     [Fact]
+    public void AnhaengeErmitteln_FileThatIsNotXmlListsNothing()
+    {
+        string path = Path.Combine(dir, "beleg.pdf");
+        File.WriteAllText(path, "%PDF-1.4 keine Rechnung");
+        Control<TextBox>("txtFile").Text = path;
+        Click("btnExtractAttachments");
+
+        Assert.Empty(Control<ListBox>("listAttachments").Items);
+    }
+
+    [Fact]
     public void Oeffnen_OpensEveryListedAttachment()
     {
         Control<TextBox>("txtFile").Text = WriteInvoice();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using System.Xml.Linq;
 
 namespace pelsaria.XRechnungTransformer
@@ -9,11 +10,19 @@ namespace pelsaria.XRechnungTransformer
         /// <summary>
         /// Writes every embedded document (cac:AdditionalDocumentReference/cac:Attachment/
         /// cbc:EmbeddedDocumentBinaryObject) under its file name into dirpath and calls back with
-        /// the written path and the document's description.
+        /// the written path and the document's description. A file that can't be read as XML has none.
         /// </summary>
         public static void Extract(string srcFile, string dirpath, Action<string, string> callback)
         {
-            XDocument doc = XDocument.Load(srcFile);
+            XDocument doc;
+            try
+            {
+                doc = XDocument.Load(srcFile);
+            }
+            catch (XmlException)
+            {
+                return;
+            }
             foreach (XElement reference in doc.Root.Elements(Ubl.Cac + "AdditionalDocumentReference"))
             {
                 XElement binary = reference.Element(Ubl.Cac + "Attachment")?.Element(Ubl.Cbc + "EmbeddedDocumentBinaryObject");
