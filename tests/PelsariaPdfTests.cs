@@ -133,10 +133,26 @@ public class PelsariaPdfTests
         Assert.Equal(0, container.OnUpdateCommand(Command.GotoNext) & 2);
         container.OnCommand(Command.GotoNext);
         Assert.Equal(2, container.OnUpdateCommand(Command.GotoNext) & 2);
-        Assert.Equal(0, container.OnUpdateCommand(Command.COMMAND_ROTATE_SELECTION));
         File.Delete(pdf);
         Assert.True(container.Save());
         Assert.Equal(2, PelsariaPdfTestFiles.Words(pdf, 1).Count + PelsariaPdfTestFiles.Words(pdf, 2).Count);
+        container.OnDestroy();
+    }
+
+    [Fact]
+    public void Rotate_selection_turns_the_shown_page_and_counts_as_a_modification()
+    {
+        string pdf = PelsariaPdfTestFiles.Make(folder, "in.pdf", new[] { "eins", "zwei" });
+        PdfFormContainer container = Open(pdf, string.Empty, string.Empty);
+        container.OnCommand(Command.GotoNext);
+        container.OnCommand(Command.COMMAND_ROTATE_SELECTION);
+        Assert.True(container.IsModified());
+        container.OnCommand(Command.COMMAND_ROTATE_SELECTION);
+        Assert.True(container.Save());
+        using (UglyToad.PdfPig.PdfDocument doc = UglyToad.PdfPig.PdfDocument.Open(pdf))
+        {
+            Assert.Equal(new[] { 0, 180 }, doc.GetPages().Select(p => p.Rotation.Value));
+        }
         container.OnDestroy();
     }
 

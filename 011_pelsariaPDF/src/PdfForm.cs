@@ -146,6 +146,8 @@ namespace pelsaria.PDF
                 new ToolbarActionDescription() { Action = Command.DrawAnnotFrame, IconFilename = "19 breakpoint_up_left", TooltipText = Properties.Resources.DrawAnnotFrame, Modification = true, IgnoreOnForms = true },
                 new ToolbarActionDescription() { Action = Command.DrawAnnotHighlightText, IconFilename = "20 breakpoint_selection_up_left", TooltipText = Properties.Resources.DrawAnnotHighlightText, Modification = true, IgnoreOnForms = true },
                 new ToolbarActionDescription() { Action = Command.DrawImage, IconFilename = "23 chart_line_up_left", TooltipText = Properties.Resources.DrawImage, Modification = true, IgnoreOnForms = true },
+                // The host's rotate command turns pages: counted as a modification, with no icon and so no button.
+                new ToolbarActionDescription() { Action = Command.COMMAND_ROTATE_SELECTION, Modification = true },
                 new ToolbarActionDescription() { Action = Command.Separator },
                 new ToolbarActionDescription() { Action = Command.Edit, IconFilename = "search" },
                 new ToolbarActionDescription() { Action = Command.ExternalFindFirst, IconFilename = "35 find_text", ExternalAction = OnFindFirst },

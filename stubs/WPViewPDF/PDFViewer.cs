@@ -42,6 +42,7 @@ namespace WPViewPDF
             ("DrawImage", 13, 2, true), ("DrawHighlight", 16, 2, true), ("DrawCircle", 16, 2, true),
             ("Delete", 0, 0, true), ("DocumentProps", 0, 0, false), ("PrintDialog", 0, 0, true),
             ("ApplyDrawObjects", 0, 0, true), ("ClearDrawObjects", 50, 0, true), ("FlattenAnnotations", 0, 0, false),
+            ("COMMAND_ROTATE_SELECTION", 0, 0, true),
         };
 
         private static string dllName;
@@ -487,6 +488,9 @@ namespace WPViewPDF
                     document.Changed();
                     Changed();
                     return 1;
+                case "COMMAND_ROTATE_SELECTION":
+                    // the page shown is the selection: it turns by 90 degrees clockwise
+                    return Edited(document.Edit(doc => doc.Pages[page].Rotate = (doc.Pages[page].Rotate + 90) % 360));
             }
             // select and drawing modes: the mouse selects or draws on the page
             mode = name == "SelectStd" ? 0 : action;
