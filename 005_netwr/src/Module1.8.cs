@@ -532,6 +532,73 @@ internal partial class Module1
 	}
 	#endregion
 
+	#region RALBETO header values
+	// The header values the formats write (DATEV CSV's header, DVO's header and total row, IGEL,
+	// Win1A-Fibu's "EA" mode), set one by one as the other header setters.
+	internal unsafe static void SetClientNumber(int envPH, sbyte* szMandant)
+	{
+		var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
+		string _ = new string(szMandant);
+		postingHeader.ClientNumber = _;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.ClientNumber=\"{_}\";"); }
+	}
+
+	internal unsafe static void SetConsultantNumber(int envPH, sbyte* szBerater)
+	{
+		var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
+		string _ = new string(szBerater);
+		postingHeader.ConsultantNumber = _;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.ConsultantNumber=\"{_}\";"); }
+	}
+
+	internal unsafe static void SetDVOFiscalYear(int envPH, sbyte* szWj)
+	{
+		var postingHeader = (SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH);
+		string _ = new string(szWj);
+		postingHeader.DVOFiscalYear = _;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.DVOFiscalYear=\"{_}\";"); }
+	}
+
+	internal static void SetFiscalYearBegin(int envPH, double wjbeginn)
+	{
+		var oADate = DateTime.FromOADate(wjbeginn);
+		((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).FiscalYearBegin = oADate;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.FiscalYearBegin = new DateTime({oADate.Year},{oADate.Month},{oADate.Day});"); }
+	}
+
+	internal static void SetMinDate(int envPH, double datumvon)
+	{
+		var oADate = DateTime.FromOADate(datumvon);
+		((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).MinDate = oADate;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.MinDate = new DateTime({oADate.Year},{oADate.Month},{oADate.Day});"); }
+	}
+
+	internal static void SetMaxDate(int envPH, double datumbis)
+	{
+		var oADate = DateTime.FromOADate(datumbis);
+		((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).MaxDate = oADate;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.MaxDate = new DateTime({oADate.Year},{oADate.Month},{oADate.Day});"); }
+	}
+
+	internal static void SetSakoAccountLength(int envPH, int laenge)
+	{
+		((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).SakoAccountLength = laenge;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.SakoAccountLength={laenge};"); }
+	}
+
+	internal static void SetPekoAccountLength(int envPH, int laenge)
+	{
+		((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).PekoAccountLength = laenge;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.PekoAccountLength={laenge};"); }
+	}
+
+	internal static void SetIsLastPosting(int envPH, [MarshalAs(UnmanagedType.U1)] bool bLast)
+	{
+		((SolleMex.Schema.cPostingHeader)velrolor.HandleTable.GetEnv(envPH)).IsLastPosting = bLast;
+		if (netwr.Bmd.EnvSettings.TraceBmd.Level >= TraceLevel.Info) { Trace.WriteLine($"postingHeader.IsLastPosting={bLast.ToString().ToLowerInvariant()};"); }
+	}
+	#endregion
+
 	#region bridges the host calls that had none
 	/// <summary>
 	/// Creates the cockpit form as the host's child window (bcockpit.InitEF): its requests go to
