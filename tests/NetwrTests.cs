@@ -78,16 +78,17 @@ public unsafe class NetwrTests : IDisposable
         return new string((sbyte*)(long)((int*)pds)[1]);
     }
 
-    [Fact]
-    public void AccountingExportPostsARecordThroughTheBridge()
+    // One revenue record posted through the bridge as the host posts it; header sets more header values.
+    private string[] ExportRecord(string type, Action<int> header)
     {
-        string path = Path.Combine(dir, "export.txt");
-        int envAE = Module1.CreateAccountingExport(A("DATEV CSV"));
+        string path = Path.Combine(dir, type + ".txt");
+        int envAE = Module1.CreateAccountingExport(A(type));
         Module1.SetExportPath(envAE, A(path));
         int envPR = Module1.BeginPostingRecord2(envAE);
         int envPH = Module1.GetPostingHeader(envPR);
         Module1.SetDocumentDate(envPH, new DateTime(2024, 3, 15).ToOADate());
         Module1.SetDocumentNumber(envPH, A("R-100"));
+        header(envPH);
         int envPL = Module1.AddPostingLine2(envPR);
         Module1.SetPostingTypeRevenue(envPL);
         Module1.SetDebitAccount(envPL, A("20001"));
@@ -102,12 +103,45 @@ public unsafe class NetwrTests : IDisposable
 
         Assert.True(Module1.PostRecord(envAE, envPR));
         Module1.ReleaseAccountingExport(envAE);
+        return File.ReadAllLines(path, System.Text.Encoding.Default);
+    }
 
-        string[] lines = File.ReadAllLines(path, System.Text.Encoding.Default);
+    [Fact]
+    public void AccountingExportPostsARecordThroughTheBridge()
+    {
+        string[] lines = ExportRecord("DATEV CSV", envPH => { });
         Assert.Equal(3, lines.Length);
         Assert.StartsWith("120,00;\"S\"", lines[2]);
         Assert.Contains("\"Erlös\"", lines[2]);
         Assert.Contains("\"R-100\"", lines[2]);
+    }
+
+    // Slip: no bridge function set the header values the formats write, nor flagged the last record.
+    [Fact]
+    public void AccountingExportWritesTheHeaderValuesThroughTheBridge()
+    {
+        string[] datev = ExportRecord("DATEV CSV", envPH =>
+        {
+            Module1.SetConsultantNumber(envPH, A("1234"));
+            Module1.SetClientNumber(envPH, A("56"));
+            Module1.SetFiscalYearBegin(envPH, new DateTime(2024, 1, 1).ToOADate());
+            Module1.SetSakoAccountLength(envPH, 4);
+            Module1.SetMinDate(envPH, new DateTime(2024, 3, 1).ToOADate());
+            Module1.SetMaxDate(envPH, new DateTime(2024, 3, 31).ToOADate());
+        });
+        Assert.Contains(";1234;56;20240101;4;20240301;20240331;", datev[0]);
+
+        string[] dvo = ExportRecord("DVO", envPH =>
+        {
+            Module1.SetClientNumber(envPH, A("56"));
+            Module1.SetDVOFiscalYear(envPH, A("2024"));
+            Module1.SetFiscalYearBegin(envPH, new DateTime(2024, 1, 1).ToOADate());
+            Module1.SetSakoAccountLength(envPH, 4);
+            Module1.SetPekoAccountLength(envPH, 5);
+            Module1.SetIsLastPosting(envPH, true);
+        });
+        Assert.Equal("1,56,2024,01.01.2024,4,5,EUR", dvo[0]);
+        Assert.Equal("111,-120.00", dvo[dvo.Length - 1]);
     }
 
     // Slip: ReleaseHeap passed the ints of the text as heap handle and block unconverted.
