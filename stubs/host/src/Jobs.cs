@@ -13,21 +13,48 @@ namespace host
 	internal static unsafe partial class Jobs
 	{
 		/// <summary>
-		/// export TYPE EXPORTFILE POSTINGS.csv: one posting record per line
-		/// date;docno;E|A|U;debit;credit;amount;tax;rate;text;account;company.
+		/// export TYPE EXPORTFILE POSTINGS.csv: optional header lines key=value (ClientNumber,
+		/// ConsultantNumber, DVOFiscalYear, FiscalYearBegin, MinDate, MaxDate, SakoAccountLength,
+		/// PekoAccountLength), set on each record, then one posting line per line
+		/// date;docno;E|A|U;debit;credit;amount;tax;rate;text;account;company. Consecutive lines with
+		/// the same docno form one record with the sum of their amounts; the last record is flagged
+		/// as the last.
 		/// </summary>
 		public static Action Export(HostWindow host, string[] a)
 		{
 			int envAE = Module1.CreateAccountingExport(A(a[0]));
 			Module1.SetExportPath(envAE, A(a[1]));
-			int n = 0;
-			foreach (string line in Lines(a[2]))
+			List<string> lines = Lines(a[2]);
+			Dictionary<string, string> kopf = new Dictionary<string, string>();
+			while (lines.Count > 0 && lines[0].Contains("="))
 			{
-				string[] f = Split(line, 11);
-				int envPR = Module1.BeginPostingRecord2(envAE);
-				int envPH = Module1.GetPostingHeader(envPR);
-				Module1.SetDocumentDate(envPH, DateTime.Parse(f[0], CultureInfo.CurrentCulture).ToOADate());
-				Module1.SetDocumentNumber(envPH, A(f[1]));
+				string[] kv = lines[0].Split(new[] { '=' }, 2);
+				kopf[kv[0].Trim()] = kv[1].Trim();
+				lines.RemoveAt(0);
+			}
+			Func<string, double> datum = s => DateTime.Parse(s, CultureInfo.CurrentCulture).ToOADate();
+			int n = 0, envPR = 0, envPH = 0;
+			double summe = 0;
+			for (int i = 0; i < lines.Count; i++)
+			{
+				string[] f = Split(lines[i], 11);
+				if (i == 0 || f[1] != Split(lines[i - 1], 11)[1])
+				{
+					envPR = Module1.BeginPostingRecord2(envAE);
+					envPH = Module1.GetPostingHeader(envPR);
+					summe = 0;
+					Module1.SetDocumentDate(envPH, datum(f[0]));
+					Module1.SetDocumentNumber(envPH, A(f[1]));
+					string v;
+					if (kopf.TryGetValue("ClientNumber", out v)) Module1.SetClientNumber(envPH, A(v));
+					if (kopf.TryGetValue("ConsultantNumber", out v)) Module1.SetConsultantNumber(envPH, A(v));
+					if (kopf.TryGetValue("DVOFiscalYear", out v)) Module1.SetDVOFiscalYear(envPH, A(v));
+					if (kopf.TryGetValue("FiscalYearBegin", out v)) Module1.SetFiscalYearBegin(envPH, datum(v));
+					if (kopf.TryGetValue("MinDate", out v)) Module1.SetMinDate(envPH, datum(v));
+					if (kopf.TryGetValue("MaxDate", out v)) Module1.SetMaxDate(envPH, datum(v));
+					if (kopf.TryGetValue("SakoAccountLength", out v)) Module1.SetSakoAccountLength(envPH, int.Parse(v));
+					if (kopf.TryGetValue("PekoAccountLength", out v)) Module1.SetPekoAccountLength(envPH, int.Parse(v));
+				}
 				int envPL = Module1.AddPostingLine2(envPR);
 				switch (f[2])
 				{
@@ -45,8 +72,14 @@ namespace host
 				}
 				Module1.SetDebitAccount(envPL, A(f[3]));
 				Module1.SetCreditAccount(envPL, A(f[4]));
-				Module1.SetPostingAmount(envPL, double.Parse(f[5], CultureInfo.CurrentCulture));
-				Module1.SetTaxAmount(envPL, f[6].Length > 0 ? double.Parse(f[6], CultureInfo.CurrentCulture) : 0);
+				double betrag = double.Parse(f[5], CultureInfo.CurrentCulture);
+				summe += betrag;
+				Module1.SetPostingAmount(envPL, betrag);
+				double steuer = f[6].Length > 0 ? double.Parse(f[6], CultureInfo.CurrentCulture) : 0;
+				if (f[2] == "A")
+					Module1.SetInputTaxAmount(envPL, steuer);
+				else
+					Module1.SetTaxAmount(envPL, steuer);
 				Module1.SetTaxRate(envPL, f[7].Length > 0 ? double.Parse(f[7], CultureInfo.CurrentCulture) : 0);
 				Module1.SetPostingText(envPL, W(f[8]));
 				if (f[9].Length > 0)
@@ -54,6 +87,10 @@ namespace host
 					Module1.SetAccountNumber(envPL, A(f[9]));
 					Module1.SetCompanyName(envPL, A(f[10]));
 				}
+				if (i + 1 < lines.Count && Split(lines[i + 1], 11)[1] == f[1])
+					continue;
+				Module1.SetPostingSum(envPH, summe);
+				Module1.SetIsLastPosting(envPH, i + 1 == lines.Count);
 				Console.WriteLine("PostRecord {0} ({1}): {2}", ++n, f[1], Module1.PostRecord(envAE, envPR));
 			}
 			Module1.ReleaseAccountingExport(envAE);
