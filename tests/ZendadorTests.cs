@@ -1,3 +1,4 @@
+extern alias bridge;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -11,6 +12,8 @@ using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 using zendador;
+using Module1 = bridge::Module1;
+using HWND__ = bridge::HWND__;
 
 namespace Tests
 {
@@ -282,6 +285,32 @@ namespace Tests
 			cockpit.SetTableData(ti, table.id);
 			Assert.Equal("10,00", table.list.Items[0].SubItems[1].Text);
 			Assert.StartsWith("Aktualisiert am", table.Controls.OfType<Label>().Single(l => l != table.lblTitle && l.Text.StartsWith("Aktualisiert")).Text);
+			Assert.Equal(0, iErrBoxes);
+		}
+
+		[Fact]
+		public unsafe void TableDataThroughTheBridge_FillsTheTableAndStampsItsRefreshTime()
+		{
+			using (HostMemory m = new HostMemory())
+			{
+				int env = Module1.ZENDADORInitialize();
+				onRefresh = info =>
+				{
+					int ti = Module1.ZENDADORCreateTableInfo();
+					Module1.ZENDADORTableSetColumnText(ti, m.A("Monat"), m.A("Betrag"), m.A("Plan"));
+					Module1.ZENDADORTableAddRowData(ti, m.A("März"), m.A("10"), m.A("12"));
+					Module1.ZENDADORLockClearTableCtrl(env, info.wnd_id);
+					Module1.ZENDADORSetTableData(env, ti, info.wnd_id);
+					Module1.ZENDADORRelease(ti);
+				};
+				Module1.ZENDADORInitEF(env, iMsg, (HWND__*)0x4711, null);
+				Module1.ZENDADORLoadXml(env, m.A(Write("defs.xml", sDefs)), m.A(Write("layout.xml", sLayout)));
+				Table table = Wnd<Table>();
+				Assert.Equal("10,00", table.list.Items[0].SubItems[1].Text);
+				Assert.True(table.last_aktualisierung > DateTime.Now.AddMinutes(-1));
+				Module1.ZENDADOROnDestroy(env);
+				Module1.ZENDADORRelease(env);
+			}
 			Assert.Equal(0, iErrBoxes);
 		}
 

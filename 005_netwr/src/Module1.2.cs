@@ -129,6 +129,7 @@ static partial class Module1
   }
 
   internal unsafe static void ZENDADORTableAddRowData(int env, sbyte* header, sbyte* val1, sbyte* val2) { ((zendador.TableInfo)velrolor.HandleTable.GetEnv(env)).AddRow(new string(header), new string(val1), new string(val2)); }
+  internal static void ZENDADORSetTableData(int env, int tableinfo, int wnd_id) { ((zendador.bcockpit)velrolor.HandleTable.GetEnv(env)).SetTableData((zendador.TableInfo)velrolor.HandleTable.GetEnv(tableinfo), wnd_id); }
   #endregion
 
   /// <summary>
