@@ -23,13 +23,14 @@ namespace host
 
 		private static int env;
 		private static bcockpit cockpit;
-		private static string layout;
+		private static string defs, layout;
 		private static Dictionary<string, string> werte = new Dictionary<string, string>();
 		private static Dictionary<int, string[][]> tabellen = new Dictionary<int, string[][]>();
 		private static Dictionary<string, string> salden = new Dictionary<string, string>();
 
 		public static Action Run(HostWindow host, string[] a)
 		{
+			defs = a[0];
 			layout = a[1];
 			Read(a[2]);
 			host.Messages[HostWindow.MSG_COCKPIT] = OnMessage;
@@ -61,7 +62,7 @@ namespace host
 		}
 
 		/// <summary>
-		/// DATA.txt: key=value lines; "tabelle ID=columns|row|row" (cells ;-separated) answers
+		/// DATA.txt: key=value lines; "tabelle ID=columns|row|row" (three cells ;-separated) answers
 		/// REFRESH_DATA of the definition ID, "saldo KNR=amount" the balance requests.
 		/// </summary>
 		private static void Read(string file)
@@ -70,7 +71,7 @@ namespace host
 			foreach (KeyValuePair<string, string> w in werte)
 			{
 				if (w.Key.StartsWith("tabelle "))
-					tabellen[int.Parse(w.Key.Substring(8))] = w.Value.Split('|').Select(r => Native.Split(r, 0)).ToArray();
+					tabellen[int.Parse(w.Key.Substring(8))] = w.Value.Split('|').Select(r => Native.Split(r, 3)).ToArray();
 				else if (w.Key.StartsWith("saldo "))
 					salden[w.Key.Substring(6)] = w.Value;
 			}
@@ -114,15 +115,14 @@ namespace host
 					string[][] tabelle;
 					if (tabellen.TryGetValue(info.fibu_id, out tabelle))
 					{
-						Module1.ZENDADORLockClearTableCtrl(env, info.wnd_id);
-						for (int c = 0; c < tabelle[0].Length; c++)
-							cockpit.SetColumnText(c, tabelle[0][c]);
+						// The table info holds three columns: header row, then the rows.
+						int ti = Module1.ZENDADORCreateTableInfo();
+						Module1.ZENDADORTableSetColumnText(ti, Native.A(tabelle[0][0]), Native.A(tabelle[0][1]), Native.A(tabelle[0][2]));
 						for (int r = 1; r < tabelle.Length; r++)
-						{
-							for (int c = 0; c < tabelle[r].Length; c++)
-								cockpit.SetTableCell(r - 1, c, tabelle[r][c]);
-						}
-						Module1.ZENDADORUnlockTableCtrl(env);
+							Module1.ZENDADORTableAddRowData(ti, Native.A(tabelle[r][0]), Native.A(tabelle[r][1]), Native.A(tabelle[r][2]));
+						Module1.ZENDADORLockClearTableCtrl(env, info.wnd_id);
+						Module1.ZENDADORSetTableData(env, ti, info.wnd_id);
+						Module1.ZENDADORRelease(ti);
 					}
 					break;
 				case ZENDADOR_MSGS.HOLE_SCHWELLWERT:
@@ -139,6 +139,14 @@ namespace host
 				case ZENDADOR_MSGS.SAVE:
 					Console.WriteLine("SAVE");
 					Module1.ZENDADORSaveXml(env, Native.A(layout));
+					break;
+				case ZENDADOR_MSGS.SHOW_ITEMS_DLG:
+					Console.WriteLine("SHOW_ITEMS_DLG: Fenster 0x{0:X}", (long)Module1.ZENDADORCreateItemsDialog(env));
+					Module1.ZENDADORShowItemsDialog(env);
+					break;
+				case ZENDADOR_MSGS.LOAD:
+					Console.WriteLine("LOAD: " + layout);
+					Module1.ZENDADORLoadXml(env, Native.A(defs), Native.A(layout));
 					break;
 				case ZENDADOR_MSGS.GET_ZENDADOR_NAME:
 					WriteText(lParam, werte.TryGetValue("name", out wert) ? wert : "Business-Cockpit");
