@@ -315,6 +315,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LayoutSavedWithoutChanges_KeepsItsSplit()
+		{
+			Start();
+			cockpit.OnSize(800, 500);
+			Pump();
+			string path = Path.Combine(dir, "layout.xml");
+			cockpit.SaveXml(path);
+			XmlDocument saved = new XmlDocument();
+			saved.Load(path);
+			Assert.Equal("800", saved.DocumentElement.GetAttribute("cx"));
+			Assert.Equal("390", ((XmlElement)saved.SelectSingleNode("//split")).GetAttribute("distance"));
+			Assert.Equal(0, iErrBoxes);
+		}
+
+		[Fact]
 		public void LockClearTableCtrl_WithAnUnknownId_DoesNotFillTheTableLockedBefore()
 		{
 			Start();

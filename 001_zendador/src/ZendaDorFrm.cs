@@ -16,6 +16,8 @@ namespace zendador
 			ZendaDorDlg.dlg.ZendadorProxy = zendadorProxy;
 			ClientSize = ZendaDorDlg.dlg.Size;
 			ZendaDorDlg.dlg.Dock = DockStyle.Fill;
+			// Docked, the dialog keeps the size its layout sets (LoadXml) only when the frame takes it.
+			ZendaDorDlg.dlg.SizeChanged += (s, e) => ClientSize = ((Control)s).Size;
 			Controls.Add(ZendaDorDlg.dlg);
 		}
 	}
