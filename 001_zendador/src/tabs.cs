@@ -666,7 +666,8 @@ namespace zendador
                 // The page may have been removed while the box was open, hence the bounds check.
                 if (iCurEdit < ZendaDorDlg.pages.Count)
                     ((zendador_page)ZendaDorDlg.pages[iCurEdit]).SetName(txtEditName.Text);
-                Invalidate(txtEditName.Region);
+                // The box has no region: .NET takes the null region as the whole control, Mono throws.
+                Invalidate();
             }
             else
                 txtEditName.Focus();
