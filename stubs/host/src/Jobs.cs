@@ -33,12 +33,13 @@ namespace host
 				lines.RemoveAt(0);
 			}
 			Func<string, double> datum = s => DateTime.Parse(s, CultureInfo.CurrentCulture).ToOADate();
+			List<string[]> zeilen = lines.Select(l => Split(l, 11)).ToList();
 			int n = 0, envPR = 0, envPH = 0;
 			double summe = 0;
-			for (int i = 0; i < lines.Count; i++)
+			for (int i = 0; i < zeilen.Count; i++)
 			{
-				string[] f = Split(lines[i], 11);
-				if (i == 0 || f[1] != Split(lines[i - 1], 11)[1])
+				string[] f = zeilen[i];
+				if (i == 0 || f[1] != zeilen[i - 1][1])
 				{
 					envPR = Module1.BeginPostingRecord2(envAE);
 					envPH = Module1.GetPostingHeader(envPR);
@@ -87,10 +88,10 @@ namespace host
 					Module1.SetAccountNumber(envPL, A(f[9]));
 					Module1.SetCompanyName(envPL, A(f[10]));
 				}
-				if (i + 1 < lines.Count && Split(lines[i + 1], 11)[1] == f[1])
+				if (i + 1 < zeilen.Count && zeilen[i + 1][1] == f[1])
 					continue;
 				Module1.SetPostingSum(envPH, summe);
-				Module1.SetIsLastPosting(envPH, i + 1 == lines.Count);
+				Module1.SetIsLastPosting(envPH, i + 1 == zeilen.Count);
 				Console.WriteLine("PostRecord {0} ({1}): {2}", ++n, f[1], Module1.PostRecord(envAE, envPR));
 			}
 			Module1.ReleaseAccountingExport(envAE);
