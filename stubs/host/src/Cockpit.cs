@@ -22,6 +22,7 @@ namespace host
 		private static CanAmpelVorschauFn canAmpelVorschau;
 
 		private static int env;
+		private static HostWindow hostWindow;
 		private static bcockpit cockpit;
 		private static string defs, layout;
 		private static Dictionary<string, string> werte = new Dictionary<string, string>();
@@ -30,6 +31,7 @@ namespace host
 
 		public static Action Run(HostWindow host, string[] a)
 		{
+			hostWindow = host;
 			defs = a[0];
 			layout = a[1];
 			Read(a[2]);
@@ -147,6 +149,7 @@ namespace host
 				case ZENDADOR_MSGS.LOAD:
 					Console.WriteLine("LOAD: " + layout);
 					Module1.ZENDADORLoadXml(env, Native.A(defs), Native.A(layout));
+					Module1.ZENDADOROnSize(env, hostWindow.ClientSize.Width, hostWindow.ClientSize.Height);
 					break;
 				case ZENDADOR_MSGS.GET_ZENDADOR_NAME:
 					WriteText(lParam, werte.TryGetValue("name", out wert) ? wert : "Business-Cockpit");
