@@ -49,11 +49,11 @@ namespace host
 			}
 			Module1.ZENDADORLoadXml(env, Native.A(a[0]), Native.A(layout));
 			Module1.ZENDADORShow(env);
-			Module1.ZENDADOROnSize(env, host.ClientSize.Width, host.ClientSize.Height);
+			FitToHost();
 			string mandant;
 			if (werte.TryGetValue("mandant", out mandant))
 				Console.WriteLine("ZENDADORRefreshMandData({0}): {1}", mandant, Module1.ZENDADORRefreshMandData(env, int.Parse(mandant)));
-			host.Resize += delegate { Module1.ZENDADOROnSize(env, host.ClientSize.Width, host.ClientSize.Height); };
+			host.Resize += delegate { FitToHost(); };
 			return delegate
 			{
 				Module1.ZENDADORSaveXml(env, Native.A(layout));
@@ -61,6 +61,14 @@ namespace host
 				Module1.ZENDADOROnDestroy(env);
 				Module1.ZENDADORRelease(env);
 			};
+		}
+
+		/// <summary>
+		/// The cockpit takes the host window's client area: at the start, on LOAD and on each resize.
+		/// </summary>
+		private static void FitToHost()
+		{
+			Module1.ZENDADOROnSize(env, hostWindow.ClientSize.Width, hostWindow.ClientSize.Height);
 		}
 
 		/// <summary>
@@ -149,7 +157,7 @@ namespace host
 				case ZENDADOR_MSGS.LOAD:
 					Console.WriteLine("LOAD: " + layout);
 					Module1.ZENDADORLoadXml(env, Native.A(defs), Native.A(layout));
-					Module1.ZENDADOROnSize(env, hostWindow.ClientSize.Width, hostWindow.ClientSize.Height);
+					FitToHost();
 					break;
 				case ZENDADOR_MSGS.GET_ZENDADOR_NAME:
 					WriteText(lParam, werte.TryGetValue("name", out wert) ? wert : "Business-Cockpit");
