@@ -44,7 +44,7 @@ namespace zendador
         /// </summary>
         public void SetVorzeichenUmkehren(bool bUmkehren)
         {
-            if (bVorzeichenUmkehren != bUmkehren)
+            if (bVorzeichenUmkehren != bUmkehren && this.wert != decimal.MinValue)
             {
                 this.wert = -this.wert;
             }
@@ -82,7 +82,7 @@ namespace zendador
         /// </summary>
         public decimal GetWert()
         {
-            if (bVorzeichenUmkehren)
+            if (bVorzeichenUmkehren && wert != decimal.MinValue)
             {
                 return -wert;
             }
