@@ -146,7 +146,8 @@ namespace zendador
 
 		private void btnRefresh_Click(object sender, System.EventArgs e)
 		{
-			this.webView.Refresh();
+			if (this.webView.CoreWebView2 != null)
+				this.webView.Reload();
 		}
 
 		private void btnHome_Click(object sender, System.EventArgs e)
