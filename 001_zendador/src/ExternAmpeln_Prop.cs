@@ -121,8 +121,8 @@ namespace zendador
 
             ExternAmpeln exAmpel = wnd as ExternAmpeln;
 
-            // Slots are filled in order, and a null slot ends the fill. Rows after it keep their
-            // designer text "0". The enable loop below is reached only when all six slots are set.
+            // Only slots that are set are filled. Rows of null slots keep their designer text "0".
+            // The enable loop below is reached whenever the first slot is set.
             if (exAmpel.ampeln[0] == null) return true;
             Ampel amp;
             decimal v;
@@ -133,34 +133,44 @@ namespace zendador
             cbVorz1.Checked = exAmpel.ampeln[0].ampel.GetVorzeichenUmkehren();
 
             //ampel2
-            if (exAmpel.ampeln[1] == null) return true;
-            txtG2.Text = (v = (amp = exAmpel.ampeln[1].ampel).gg).ToString("###,###,##0.00");
-            txtR2.Text = (v = amp.gr).ToString("###,###,##0.00");
-            cbVorz2.Checked = exAmpel.ampeln[1].ampel.GetVorzeichenUmkehren();
+            if (exAmpel.ampeln[1] != null)
+            {
+                txtG2.Text = (v = (amp = exAmpel.ampeln[1].ampel).gg).ToString("###,###,##0.00");
+                txtR2.Text = (v = amp.gr).ToString("###,###,##0.00");
+                cbVorz2.Checked = exAmpel.ampeln[1].ampel.GetVorzeichenUmkehren();
+            }
 
             //ampel3
-            if (exAmpel.ampeln[2] == null) return true;
-            txtG3.Text = (v = (amp = exAmpel.ampeln[2].ampel).gg).ToString("###,###,##0.00");
-            txtR3.Text = (v = amp.gr).ToString("###,###,##0.00");
-            cbVorz3.Checked = exAmpel.ampeln[2].ampel.GetVorzeichenUmkehren();
+            if (exAmpel.ampeln[2] != null)
+            {
+                txtG3.Text = (v = (amp = exAmpel.ampeln[2].ampel).gg).ToString("###,###,##0.00");
+                txtR3.Text = (v = amp.gr).ToString("###,###,##0.00");
+                cbVorz3.Checked = exAmpel.ampeln[2].ampel.GetVorzeichenUmkehren();
+            }
 
             //ampel4
-            if (exAmpel.ampeln[3] == null) return true;
-            txtG4.Text = (v = (amp = exAmpel.ampeln[3].ampel).gg).ToString("###,###,##0.00");
-            txtR4.Text = (v = amp.gr).ToString("###,###,##0.00");
-            cbVorz4.Checked = exAmpel.ampeln[3].ampel.GetVorzeichenUmkehren();
+            if (exAmpel.ampeln[3] != null)
+            {
+                txtG4.Text = (v = (amp = exAmpel.ampeln[3].ampel).gg).ToString("###,###,##0.00");
+                txtR4.Text = (v = amp.gr).ToString("###,###,##0.00");
+                cbVorz4.Checked = exAmpel.ampeln[3].ampel.GetVorzeichenUmkehren();
+            }
 
             //ampel5
-            if (exAmpel.ampeln[4] == null) return true;
-            txtG5.Text = (v = (amp = exAmpel.ampeln[4].ampel).gg).ToString("###,###,##0.00");
-            txtR5.Text = (v = amp.gr).ToString("###,###,##0.00");
-            cbVorz5.Checked = exAmpel.ampeln[4].ampel.GetVorzeichenUmkehren();
+            if (exAmpel.ampeln[4] != null)
+            {
+                txtG5.Text = (v = (amp = exAmpel.ampeln[4].ampel).gg).ToString("###,###,##0.00");
+                txtR5.Text = (v = amp.gr).ToString("###,###,##0.00");
+                cbVorz5.Checked = exAmpel.ampeln[4].ampel.GetVorzeichenUmkehren();
+            }
 
             //ampel6
-            if (exAmpel.ampeln[5] == null) return true;
-            txtG6.Text = (v = (amp = exAmpel.ampeln[5].ampel).gg).ToString("###,###,##0.00");
-            txtR6.Text = (v = amp.gr).ToString("###,###,##0.00");
-            cbVorz6.Checked = exAmpel.ampeln[5].ampel.GetVorzeichenUmkehren();
+            if (exAmpel.ampeln[5] != null)
+            {
+                txtG6.Text = (v = (amp = exAmpel.ampeln[5].ampel).gg).ToString("###,###,##0.00");
+                txtR6.Text = (v = amp.gr).ToString("###,###,##0.00");
+                cbVorz6.Checked = exAmpel.ampeln[5].ampel.GetVorzeichenUmkehren();
+            }
 
             //GUI
             for (int i = 0; i < (wnd as ExternAmpeln).ampeln.Length; i++)
