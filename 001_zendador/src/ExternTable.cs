@@ -83,6 +83,7 @@ namespace zendador
             // Clear drops both the columns and the rows. The header is rebuilt from the file's
             // first line.
             list.Clear();
+            wert_zuord.Clear();
             list.SuspendLayout();
 
             StreamReader sr = null;
@@ -485,7 +486,7 @@ namespace zendador
                     Xpos += (int)iWidth[i];
                     g.DrawRectangle(Pens.Black, r);
 
-                    string sText = list.Items[iRowPosition].SubItems[i].Text;
+                    string sText = i < list.Items[iRowPosition].SubItems.Count ? list.Items[iRowPosition].SubItems[i].Text : string.Empty;
                     string sTextReduziert = sText;
                     SizeF size = g.MeasureString(sTextReduziert, f);
                     Rectangle recIn = new Rectangle(r.Left + 2, r.Top + 2, r.Width - 4, r.Height - 4);
