@@ -44,11 +44,11 @@ namespace zendador
             this.numTabWidth.Value = @global.grundeinstellungen.GetTabWidth();
             this.cmbExportFormat.SelectedItem = @global.grundeinstellungen.sPrintPaperSize;
             // Fallback order: the saved name, then "A4", then the first entry. With an empty list,
-            // SelectedIndex = 0 throws ArgumentOutOfRangeException.
+            // nothing is selected.
             if (this.cmbExportFormat.SelectedIndex < 0)
             {
                 this.cmbExportFormat.SelectedItem = "A4";
-                if(this.cmbExportFormat.SelectedIndex < 0)
+                if(this.cmbExportFormat.SelectedIndex < 0 && this.cmbExportFormat.Items.Count > 0)
                 {
                     this.cmbExportFormat.SelectedIndex = 0;
                 }
@@ -66,7 +66,8 @@ namespace zendador
             @global.grundeinstellungen.bPerformanceMode = this.cbPerformanceMode.Checked;
             @global.grundeinstellungen.bMandReload = this.cbMandRefresh.Checked;
             @global.grundeinstellungen.SetTabWidth((int)this.numTabWidth.Value);
-            @global.grundeinstellungen.sPrintPaperSize = this.cmbExportFormat.SelectedItem.ToString();
+            if (this.cmbExportFormat.SelectedItem != null)
+                @global.grundeinstellungen.sPrintPaperSize = this.cmbExportFormat.SelectedItem.ToString();
             this.Close();
         }
 
