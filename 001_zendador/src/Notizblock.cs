@@ -106,14 +106,17 @@ namespace zendador
                 }
 
                 int index = txtNotiz.SelectionStart;
+                int iTail = txtNotiz.Text.Length - index - txtNotiz.SelectionLength;
                 // The selection is replaced by the inserted tab or line break, and the handler
-                // does not mark the key as handled.
+                // marks the key as handled so the text box does not insert it again.
                 txtNotiz.Text = txtNotiz.Text.Substring(0, txtNotiz.SelectionStart) + strAdd +
                     txtNotiz.Text.Substring(txtNotiz.SelectionStart + txtNotiz.SelectionLength);             
-                // The caret moves one character past the old start even when two characters, CR
-                // and LF, were inserted.
-                txtNotiz.SelectionStart = index + 1;
+                // The caret is placed right after the inserted characters, however many the text
+                // box stores for them.
+                txtNotiz.SelectionStart = txtNotiz.Text.Length - iTail;
                 txtNotiz.SelectionLength = 0;
+                e.Handled = true;
+                e.SuppressKeyPress = true;
             }
         }
 
