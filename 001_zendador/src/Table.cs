@@ -598,12 +598,13 @@ namespace zendador
 						{
 							newfmts[i] = cellfmts[i];
 						}
-						// Pads the gap with empty-format columns in cellfmts only; only the target
-						// column gets a ListView header, so cellfmts can hold more entries than
-						// list.Columns.
+						// Pads the gap with empty-format columns, each with its own ListView
+						// header, before the target column.
 						while (i < column) 
 						{
-							newfmts[i++] = new TableCell(string.Empty, i);
+							newfmts[i] = new TableCell(string.Empty, i);
+							list.Columns.Add(newfmts[i].sName, newfmts[i].iCurWidth, newfmts[i].align);
+							i++;
 						}
 						newfmts[column] = new TableCell(wert, column);
 						ColumnHeader lvc = new ColumnHeader();
@@ -697,7 +698,7 @@ namespace zendador
 							x = n;
 							title = list.Items[n].SubItems[diagrammfmt.fmtsX[i].nr].Text;
 						}
-						else if (!decimal.TryParse(GetZuordValue(list.Items[n], list.Items[n].SubItems[diagrammfmt.fmtsX[i].nr].Text), out x)) 
+						else if (!decimal.TryParse(GetZuordValue(list.Items[n].SubItems[diagrammfmt.fmtsX[i].nr], list.Items[n].SubItems[diagrammfmt.fmtsX[i].nr].Text), out x)) 
 						{
 							x = 0.0M;
 						}
