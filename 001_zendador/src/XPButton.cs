@@ -154,10 +154,11 @@ namespace zendador
         public void SetButtonImage(Image img) {
             Image = img;
 
-            // The greyed copy is made once here, so an Image assigned straight to the property has
-            // no matching disabled copy.
+            // The greyed copy is made here; an Image assigned straight to the property gets one
+            // when the faces are next rebuilt.
             imgDisabled = DisableImage(Image);
 
+            OnSizeChanged(null, null);
             Refresh();
         }
         /// <summary>
@@ -176,9 +177,12 @@ namespace zendador
         }
         /// <summary>
         /// Only one cached bitmap is drawn, and the order sets priority: pressed beats hover, hover
-        /// beats focus. The faces are rendered ahead of time in OnSizeChanged, not while painting.
+        /// beats focus. The faces are rendered in OnSizeChanged, and built here only if that has not
+        /// run yet.
         /// </summary>
         void OnPaint(object sender, PaintEventArgs args) {
+            if (bmpNormal == null) OnSizeChanged(null, null);
+            if (bmpNormal == null) return;
             if (bMouseDown) {
                 args.Graphics.DrawImage(bmpClick, new Point(0, 0));
                 return;
@@ -314,6 +318,11 @@ namespace zendador
 
             // All four state bitmaps are rebuilt together because each bakes in the size, the
             // Enabled state and the image, and any of these can change.
+            if (Image != null && imgDisabled == null) imgDisabled = DisableImage(Image);
+            if (bmpClick != null) bmpClick.Dispose();
+            if (bmpFocus != null) bmpFocus.Dispose();
+            if (bmpHover != null) bmpHover.Dispose();
+            if (bmpNormal != null) bmpNormal.Dispose();
             bmpClick = new Bitmap(Width, Height, PixelFormat.Format32bppArgb);
             bmpFocus = new Bitmap(Width, Height, PixelFormat.Format32bppArgb);
             bmpHover = new Bitmap(Width, Height, PixelFormat.Format32bppArgb);
@@ -387,6 +396,9 @@ namespace zendador
                 else
                     g.DrawImage(imgDisabled, ButtonImageRect == null ? rcImage : ButtonImageRect.Value);
             }
+            g.Dispose();
+            penDark.Dispose();
+            penLight.Dispose();
         }
         void paint_focus() {
             Bitmap bmp = bmpFocus;
@@ -438,6 +450,9 @@ namespace zendador
                 else
                     g.DrawImage(imgDisabled, ButtonImageRect == null ? rcImage : ButtonImageRect.Value);
             }
+            g.Dispose();
+            penDark.Dispose();
+            penLight.Dispose();
         }
         void paint_hover() {
             Bitmap bmp = bmpHover;
@@ -488,6 +503,9 @@ namespace zendador
                 else
                     g.DrawImage(imgDisabled, ButtonImageRect == null ? rcImage : ButtonImageRect.Value);
             }
+            g.Dispose();
+            penDark.Dispose();
+            penLight.Dispose();
         }
         void paint_click() {
             Bitmap bmp = bmpClick;
@@ -539,6 +557,9 @@ namespace zendador
                 else
                     g.DrawImage(imgDisabled, ButtonImageRect == null ? rcImage : ButtonImageRect.Value);
             }
+            g.Dispose();
+            penDark.Dispose();
+            penLight.Dispose();
         }
 
         /// <summary>
