@@ -224,6 +224,11 @@ namespace zendador
                 }
             }
             eArgs.Graphics.DrawImage(bTemp, new Point(0, 0));
+            g.Dispose();
+            bTemp.Dispose();
+            pen.Dispose();
+            penText.Dispose();
+            bContent.Dispose();
         }
 
         private void tabs_MouseEnter(object sender, EventArgs e)
