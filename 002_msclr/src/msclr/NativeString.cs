@@ -24,10 +24,13 @@ namespace msclr
 
       private void Free()
       {
-        // A zero handle is skipped, so freeing an unallocated string is a no-op; _ip is not
+        // A zero handle is skipped, so freeing an unallocated string is a no-op; _ip is
         // cleared after freeing.
         if (this._ip != IntPtr.Zero)
+        {
             Marshal.FreeHGlobal(_ip);
+            this._ip = IntPtr.Zero;
+        }
       }
 
       [HandleProcessCorruptedStateExceptions]
