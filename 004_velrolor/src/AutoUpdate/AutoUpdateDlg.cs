@@ -297,7 +297,9 @@ namespace velrolor.AutoUpdate
                         // source again.
                         cancelSource.Token.Register(RemoveCancelToken);
 
-                        if( await downloadHelper.DownloadFile(update.Link, dest, downloadState, cancelSource.Token)) {
+                        bool downloaded = await downloadHelper.DownloadFile(update.Link, dest, downloadState, cancelSource.Token);
+                        cancelSource = null;
+                        if( downloaded) {
                             update.Destination = dest;
                             // Destination is now set, so refreshing as for a selection change
                             // switches the button to install and fills the bar.
