@@ -99,7 +99,7 @@ namespace velrolor.AutoUpdate
             bFirstCheck = false;
             OnlineInfo onlineInfo = new OnlineInfo(parent, autoUpdateFile, version, serial, showAlways);
             
-            onlineInfo.FetchOnlineInfos();
+            Task.Run(() => onlineInfo.FetchOnlineInfo()).Wait();
 
             onlineInfo.ShowDialog();
             if (ttl >= TraceLevel.Info)
