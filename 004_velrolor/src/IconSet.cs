@@ -105,13 +105,13 @@ namespace velrolor
                 base.OnPaint(e);
                 return;
             }
-            Rectangle rec = e.ClipRectangle;
+            Rectangle rec = this.ClientRectangle;
             // Guards the division below by raising a zero Maximum to 1.
             if (Maximum == 0)
             {
                 Maximum = 1;
             }
-            // Fill width scales with progress, less 4 pixels of inset: a clip 104 wide at Value 50
+            // Fill width scales with progress, less 4 pixels of inset: a bar 104 wide at Value 50
             // of 100 gives 48.
             rec.Width = (int)(rec.Width * ((double)Value / (double)Maximum) - 4);
             if (this.Width < 0)
@@ -122,7 +122,7 @@ namespace velrolor
             // edges.
             if (System.Windows.Forms.ProgressBarRenderer.IsSupported)
             {
-                System.Windows.Forms.ProgressBarRenderer.DrawHorizontalBar(e.Graphics, e.ClipRectangle);
+                System.Windows.Forms.ProgressBarRenderer.DrawHorizontalBar(e.Graphics, this.ClientRectangle);
             }
             rec.Height = rec.Height - 4;
             e.Graphics.FillRectangle(brush, 2, 2, rec.Width, rec.Height);
