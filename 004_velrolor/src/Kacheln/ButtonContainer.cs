@@ -217,7 +217,7 @@ namespace velrolor.Kacheln
 			{
 				if (cUse_w < cCountWidth)
 				{
-					if (cUse_h < cCountHeight && cUse_w > cUse_h + 1)
+					if (cUse_h >= cCountHeight || cUse_w > cUse_h + 1)
 						cUse_w++;
 					else
 						cUse_h++;
