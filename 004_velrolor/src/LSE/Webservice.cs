@@ -147,9 +147,8 @@ namespace velrolor.LSE
                                     {
                                         var response = await hc.ReadAsStringAsync();
                                         // An HTML reply means an error page; the text of the
-                                        // error_message div is returned, or an empty string if
-                                        // none is found, which the caller cannot tell from
-                                        // success.
+                                        // error_message div is returned, or the HTTP status if
+                                        // none is found.
                                         if (hc.Headers.ContentType.ToString().StartsWith("text/html"))
                                         {
                                             var regex = "<div[^>]*id=\"error_message\"[^>]*>(.*?)</div>";
@@ -160,8 +159,13 @@ namespace velrolor.LSE
                                                 errMsg = WebUtility.HtmlDecode(match.Groups[1].Value.Trim());
                                                 Trace.WriteLine("Fehlermeldung: " + errMsg);
                                             }
+                                            if (string.IsNullOrEmpty(errMsg))
+                                                errMsg = string.Format("{0} {1}", httpResonse.StatusCode, httpResonse.ReasonPhrase);
                                             return errMsg;
                                         }
+
+                                        if (!httpResonse.IsSuccessStatusCode)
+                                            return string.Format("{0} {1}", httpResonse.StatusCode, httpResonse.ReasonPhrase);
 
                                         ExtractResponse(response, pdfDstFilePath);
 
