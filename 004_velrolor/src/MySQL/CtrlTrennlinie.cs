@@ -19,6 +19,12 @@ namespace velrolor.MySQL
 
 		protected override void OnSizeChanged( EventArgs e )
 		{
+			if ( Width < 1 )
+			{
+				base.OnSizeChanged( e );
+				return;
+			}
+
 			bmp				= new Bitmap( Width, 1 );
 
 			int	low			= 0;
