@@ -150,8 +150,11 @@ namespace velrolor.Temp
 			}
 			catch (System.Exception)
 			{
-				// If the process folder is gone or unreadable, it is recreated and the call
-				// retried.
+				// If the process folder is gone, it is recreated and the call retried once.
+				if (procDir == null || Directory.Exists(procDir.FullName))
+				{
+					throw;
+				}
 				procDir = null;
 				return GetTmpDir();
 			}
