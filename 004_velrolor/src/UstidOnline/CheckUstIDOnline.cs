@@ -91,9 +91,8 @@ namespace velrolor.UstidOnline
         }
 
         /// <summary>
-        /// Any parse failure or missing key stops filling the dictionary partway; ErgebnisAuswerten
-        /// then reads keys that may be absent and can throw KeyNotFoundException out of this
-        /// method.
+        /// Any parse failure or missing key stops filling the dictionary partway; the method then
+        /// sets Fehler to a failure message and returns false without calling ErgebnisAuswerten.
         /// </summary>
         public bool ExtractValuesDE(string sURLSource)
         {
@@ -120,6 +119,8 @@ namespace velrolor.UstidOnline
             }
             catch
             {
+                Fehler = "Die Antwort der Onlineabfrage konnte nicht ausgewertet werden.";
+                return false;
             }
 
             // Ergebnis auswerten
