@@ -150,7 +150,7 @@ internal partial class Module1
 					{
 						// Convert.ToInt32 throws on non-numeric text such as "12a". The exception
 						// stops the loop, so later records are never read. ExportLseXml catches it
-						// and still writes what was filled so far.
+						// and reports the export as failed.
 						num3 = Convert.ToInt32(text);
 					}
 					sl.Zusatzmerkmale.SBI = num3;
@@ -308,8 +308,8 @@ internal partial class Module1
 		}
 		try
 		{
-			// Fill order matters only for tracing. A failure in one step skips the later ones, but
-			// the XML is still written from the partly filled list.
+			// Fill order matters only for tracing. A failure in one step skips the later ones, and
+			// no XML is written.
 			Module1.ImportAmounts(saldenliste, salden, cntSalden);
 			Module1.FillIdentificationData(saldenliste, stamm, cntStamm, szSoftware);
 			Module1.FillWorkplaces(saldenliste, apm, cntApm);
@@ -317,6 +317,8 @@ internal partial class Module1
 		catch (Exception value)
 		{
 			Trace.WriteLine(value);
+			Module1.MarshalString(value.Message, pdsResult);
+			return result;
 		}
 		string text = LseHelper.Write2022_03(saldenliste, new string(szXmlDestPath), new string(szXsdContent));
 		result = string.IsNullOrEmpty(text);
