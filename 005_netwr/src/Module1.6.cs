@@ -735,7 +735,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.I1)]
 	unsafe internal static bool FindZuordnungskontoValue(sbyte* szKonto, uint konto_size, sbyte* szButxt1, sbyte* szButxt2)
 	{
-		ITextReplace textreplace = pelsaria.Belege.skaocr.EFMainfrmForm.mainfrm.TextReplace;
+		// The assignments and field words are loaded by OCR_Initialize, so the lookup also works
+		// while no receipt dialog is open.
+		ITextReplace textreplace = (pelsaria.Belege.skaocr.EFMainfrmForm.mainfrm != null) ? pelsaria.Belege.skaocr.EFMainfrmForm.mainfrm.TextReplace : iskaocr.Bezeichner;
 		string text = pelsaria.Belege.skaocr.XML.Sakozuord.sakozuord.FindZuordnungskonto(new string(szButxt1), new string(szButxt2), textreplace);
 		if (null == text)
 		{
