@@ -55,9 +55,9 @@ namespace netwr.SkaOcrBelege
                     {
                         string _file = m_File;
                         doc.Load(_file);
-                        // Expects the root element to be the first node, so a leading XML
-                        // declaration would send the lookup to the wrong node.
-                        foreach (XmlNode node in doc.FirstChild.ChildNodes)
+                        // Iterates the children of the root element, whether or not an XML
+                        // declaration precedes it.
+                        foreach (XmlNode node in doc.DocumentElement.ChildNodes)
                         {
                             attrWort = node.Attributes[sWort];
                             attrSako = node.Attributes[sSako];
