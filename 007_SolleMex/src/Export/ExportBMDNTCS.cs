@@ -397,7 +397,7 @@ namespace SolleMex.Export
                         postingLine.CostCenter + ";" +     // kost
                         postingLine.CostObject + ";" +    // kotraeger
                         createNumber(Betrag, 2, true) + ";" +    // kobetrag
-                        ";;;;;;;;;;;;;;;;;;;;;";
+                        ";;;;;;;;;;;;;;;;;;;;";
                     if (postingLine.NoOfAdditionalExportFields > 0)
                     {
                         for (int j = 0; j < postingLine.NoOfAdditionalExportFields; j++)
