@@ -23,9 +23,8 @@ namespace SolleMex.Export
         private const string fmtDate = "dd.MM.yyyy";
         /// <summary>
         /// The format has no group separator and at least one digit before the decimal point, with
-        /// exactly two decimals. For example, 0.5 becomes "0.50" and 1234.5 becomes "1234.50". The
-        /// decimal separator comes from the current thread culture, because ToString(string) is
-        /// called without a provider.
+        /// exactly two decimals. For example, 0.5 becomes "0,50" and 1234.5 becomes "1234,50". The
+        /// decimal separator is always a comma, whatever the current thread culture is.
         /// </summary>
         private const string fmtAmount = "#########0.00";
 
@@ -271,7 +270,7 @@ namespace SolleMex.Export
                         }
 
                         // Written without a sign, because the S/H flag above carries it. For
-                        // example, -1234.5 is written as "1234.50" with the flag "H".
+                        // example, -1234.5 is written as "1234,50" with the flag "H".
                         strLine = strLine + createNumber(Math.Abs(postinLine.PostingAmount), DecimalPlaces: 2) + ";";
                         strLine = strLine + createStringField(strSKZ) + ";";
                         strLine = strLine + createStringField("") + ";";
@@ -1121,14 +1120,14 @@ namespace SolleMex.Export
 
         /// <summary>
         /// Formats with fmtAmount and then removes every plus and minus sign. A minus is added back
-        /// only when Sign is true and the value is negative. For example, -3.456 gives "3.46", or
-        /// "-3.46" with Sign set, because the format rounds to two decimals.
+        /// only when Sign is true and the value is negative. For example, -3.456 gives "3,46", or
+        /// "-3,46" with Sign set, because the format rounds to two decimals.
         /// </summary>
         private string createNumber(decimal Value, int DecimalPlaces = 0, bool Sign = false)
         {
             string sRet = string.Empty;
 
-            sRet = Value.ToString(fmtAmount);
+            sRet = Value.ToString(fmtAmount, new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
             sRet = sRet.Replace("+", "");
             sRet = sRet.Replace("-", "");
             if (Sign == true)
