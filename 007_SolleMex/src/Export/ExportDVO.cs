@@ -141,7 +141,7 @@ namespace SolleMex.Export
                 text = text + "," + postingLine.CostCenter;
                 text += ",\"\"";
                 text += ",";
-                text = text + ",\"" + postingLine.PostingText + "\"";
+                text = text + ",\"" + (postingLine.PostingText ?? string.Empty).Replace("\"", "\"\"") + "\"";
                 // The empty fields keep the column positions fixed. Adding or removing one shifts
                 // every later field.
                 text += ",\"\"";
