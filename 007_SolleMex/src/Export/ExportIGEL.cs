@@ -687,7 +687,7 @@ namespace SolleMex.Export
                         _recordText += _postingLine.AccountNumber + ",";
 
                         // Debtor takes precedence. If neither side is a debtor or a creditor
-                        // account, no type value is written at all.
+                        // account, the type field is left empty.
                         if (_postingLine.DebitAccountType == AccountType.DebtorAccount || _postingLine.CreditAccountType == AccountType.DebtorAccount)
                         {
                             _recordText += "2" + ",";
@@ -695,6 +695,10 @@ namespace SolleMex.Export
                         else if (_postingLine.DebitAccountType == AccountType.CreditorAccount || _postingLine.CreditAccountType == AccountType.CreditorAccount)
                         {
                             _recordText += "3" + ",";
+                        }
+                        else
+                        {
+                            _recordText += ",";
                         }
 
                         _recordText += ",";
