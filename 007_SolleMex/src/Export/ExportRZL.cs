@@ -942,7 +942,7 @@ namespace SolleMex.Export
 
                 if (postingLine.PostingType == PostType.RevenuePosting || postingLine.PostingType == PostType.ClearUnpaidAmountWithDiscountCreditor)
                 {
-                  if (postingLine.IsCreditNote == true && postingLine.PostingAmount < 0)
+                  if (postingLine.IsCreditNote == true && postingLine.PostingAmount < 0 && postingLine.PostingType != PostType.ClearUnpaidAmountWithDiscountCreditor)
                   {
                     buffer += (PostingAmount.ToString("###0.00")) + ";";
                     buffer += "0,00" + ";";
@@ -978,7 +978,7 @@ namespace SolleMex.Export
 
                 if (postingLine.PostingType == PostType.ClearUnpaidAmount || postingLine.PostingType == PostType.ClearUnpaidAmountWithDiscount)
                 {
-                  if (SameDebitAccount == true && postingLine.DebitAccountType == AccountType.PersonalAssetAccount && postingLine.CreditAccountType == AccountType.DebtorAccount)
+                  if (postingLine.PostingType == PostType.ClearUnpaidAmount && SameDebitAccount == true && SameCreditAccount == false && postingLine.DebitAccountType == AccountType.PersonalAssetAccount && postingLine.CreditAccountType == AccountType.DebtorAccount)
                   {
                     buffer += "0,00" + ";";
                     buffer += (PostingAmount.ToString("###0.00")) + ";";
@@ -1418,9 +1418,18 @@ namespace SolleMex.Export
 
                 if (postingLine.PostingType == PostType.ClearUnpaidAmount || postingLine.PostingType == PostType.ClearUnpaidAmountWithDiscount)
                 {
-                  buffer += (PostingAmount.ToString("###0.00")) + ";";
-                  buffer += "0,00" + ";";
-                  buffer += (TaxAmount.ToString("###0.00")) + ";";
+                  if (postingLine.PostingType == PostType.ClearUnpaidAmount && SameDebitAccount == true && SameCreditAccount == false && postingLine.DebitAccountType == AccountType.PersonalAssetAccount && postingLine.CreditAccountType == AccountType.DebtorAccount)
+                  {
+                    buffer += "0,00" + ";";
+                    buffer += (PostingAmount.ToString("###0.00")) + ";";
+                    buffer += (TaxAmount.ToString("###0.00")) + ";";
+                  }
+                  else
+                  {
+                    buffer += (PostingAmount.ToString("###0.00")) + ";";
+                    buffer += "0,00" + ";";
+                    buffer += (TaxAmount.ToString("###0.00")) + ";";
+                  }
                 }
               }
 
