@@ -234,7 +234,14 @@ namespace SolleMex.Export
                         text += "1;";
                         // AnzahlKoReBuchungen is the number of explicit cost entries. It stays 0
                         // when only the line's own CostCenter is set.
-                        text = text + postingLine.NoOfCostPostingLines.ToString() + ";";
+                        if (i == 0)
+                        {
+                            text = text + postingLine.NoOfCostPostingLines.ToString() + ";";
+                        }
+                        else
+                        {
+                            text += ";";
+                        }
                         // A record needs the [KoRe_Buchungen] section if any line has explicit
                         // cost entries or a plain cost centre.
                         if (postingLine.NoOfCostPostingLines > 0 || !string.IsNullOrEmpty(postingLine.CostCenter))
