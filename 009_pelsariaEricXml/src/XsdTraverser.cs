@@ -23,6 +23,7 @@ namespace pelsaria.Eric.Xml
 		public event EndNodeDelegate OnEndNode;
 		public event QueryValueDelegate OnQueryValue;
 		public event QueryOccurrenciesDelegate OnQueryOccurrencies;
+		private bool collectingNames;
 
 		public XmlDocument Traverse(TextReader srXsd, string name, string ns)
 		{
@@ -33,6 +34,10 @@ namespace pelsaria.Eric.Xml
 				doc.Load(srXsd);
 				var nsmgr = CreateNamespaceManager(doc.NameTable, ns);
 				var root = GetStartElement(doc, name, nsmgr);
+				if (root == null)
+				{
+					return null;
+				}
 
 				using (var ctx = new XsdContext())
 				{
@@ -285,11 +290,35 @@ namespace pelsaria.Eric.Xml
 			if (maxOccurrencies > 1)
 			{
 				var params1 = new XsdChildElements();
-				// The collector is added to the existing handler, so the real value handler is
-				// still called during this walk.
+				// The real handlers are set aside for this walk, which runs on its own context;
+				// enclosing collectors still receive the names.
+				var queryValue = OnQueryValue;
+				var beginNode = OnBeginNode;
+				var endNode = OnEndNode;
+				var queryOccurrencies = OnQueryOccurrencies;
+				var wasCollecting = collectingNames;
+				OnQueryValue = wasCollecting ? queryValue : null;
 				OnQueryValue += params1.OnQueryValue;
-				TraverseType(node.OwnerDocument, type, 0, context);
-				OnQueryValue -= params1.OnQueryValue;
+				OnBeginNode = null;
+				OnEndNode = null;
+				OnQueryOccurrencies = null;
+				collectingNames = true;
+				try
+				{
+					using (var collectContext = new XsdContext())
+					{
+						ApplyContextInfo(collectContext, context);
+						TraverseType(node.OwnerDocument, type, 0, collectContext);
+					}
+				}
+				finally
+				{
+					OnQueryValue = queryValue;
+					OnBeginNode = beginNode;
+					OnEndNode = endNode;
+					OnQueryOccurrencies = queryOccurrencies;
+					collectingNames = wasCollecting;
+				}
 				subelements = params1.Elements.ToArray();
 			}
 			return subelements;
@@ -380,9 +409,11 @@ namespace pelsaria.Eric.Xml
 				else
 				{
 					var simpleType = doc.SelectSingleNode(string.Format("//xs:simpleType[@name='{0}']", type), context.NsMgr);
-					// An unknown type gives a null node; TraverseNode then fails on it with a
-					// NullReferenceException, which this catch does not handle.
-					TraverseNode(simpleType, level, context);
+					// An unknown type gives a null node, which is skipped.
+					if (simpleType != null)
+					{
+						TraverseNode(simpleType, level, context);
+					}
 				}
 			}
 			catch (XmlException xe)
