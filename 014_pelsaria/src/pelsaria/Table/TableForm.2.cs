@@ -96,6 +96,7 @@ namespace pelsaria.Table
         {
             if (e.Column == lvwColumnSorter.SortColumn)
             {
+                listView.ListViewItemSorter = lvwColumnSorter;
                 if (lvwColumnSorter.Order == SortOrder.Ascending)
                 {
                     lvwColumnSorter.Order = SortOrder.Descending;
@@ -107,8 +108,8 @@ namespace pelsaria.Table
             else {
                 lvwColumnSorter.SortColumn = e.Column;
                 lvwColumnSorter.Order = SortOrder.Ascending;
-                // The sorter is assigned on the first click on a new column; clicking the same
-                // column again only flips the order.
+                // The sorter is assigned on every click; clicking the same
+                // column again flips the order.
                 listView.ListViewItemSorter = lvwColumnSorter;
             }
             
