@@ -418,7 +418,7 @@ namespace pelsaria.Table
     /// the visible headers.
     /// </summary>
     public bool SkipCol(ColDesc col) {
-      return string.IsNullOrEmpty(col.Klartext);
+      return col == null || string.IsNullOrEmpty(col.Klartext);
     }
     
     public void AddListViewHeader(System.Windows.Forms.ListView lv, RowsetType rowsettype)
