@@ -230,20 +230,20 @@ namespace SolleMex.Export
                         // PadRight fills on the right. For example, "1234" becomes "1234000", not
                         // "0001234".
                         text = text + "," + postingLine.AccountNumber.PadRight(7, '0');
-                        text = text + ",\"" + postingLine.Matchcode.Left(39) + "\"";
+                        text = text + ",\"" + (postingLine.Matchcode.Left(39) ?? string.Empty).Replace("\"", "\"\"") + "\"";
                         text += ",\"\"";
                         text = text + ",\"" + postingLine.PersonalAccount_VIT + "\"";
                         text += ",\"\"";
                         text += ",";
                         text = text + ",\"" + postingLine.Salutation + "\"";
-                        text = text + ",\"" + postingLine.CompanyName + "\"";
-                        text = text + ",\"" + postingLine.LastName + " " + postingLine.FirstName + "\"";
+                        text = text + ",\"" + (postingLine.CompanyName ?? string.Empty).Replace("\"", "\"\"") + "\"";
+                        text = text + ",\"" + (postingLine.LastName + " " + postingLine.FirstName).Replace("\"", "\"\"") + "\"";
                         text += ",\"\"";
                         text += ",\"\"";
-                        text = text + ",\"" + postingLine.Adress + "\"";
+                        text = text + ",\"" + (postingLine.Adress ?? string.Empty).Replace("\"", "\"\"") + "\"";
                         text = text + ",\"" + postingLine.Country + "\"";
                         text = text + ",\"" + postingLine.PostalCode + "\"";
-                        text = text + ",\"" + postingLine.City + "\"";
+                        text = text + ",\"" + (postingLine.City ?? string.Empty).Replace("\"", "\"\"") + "\"";
                         text = text + ",\"" + postingLine.NationalBIC + "\"";
                         text = text + ",\"" + postingLine.BankAccountNumber + "\"";
                         text = text + "," + postingLine.DiscountPaymentPeriod1.ToString();
