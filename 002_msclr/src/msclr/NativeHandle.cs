@@ -24,13 +24,14 @@ namespace msclr
 
       private void Release()
       {
-        // Releases the native pointer through Module1.hg.
+        // Releases the native pointer through Module1.hg and clears it.
         Module1.hg((void*)_ptr);
+        _ptr = null;
       }
 
       /// <summary>
-      /// Dispose always releases, whatever the disposing flag, so calling it twice releases the
-      /// same pointer twice.
+      /// Dispose always releases, whatever the disposing flag; the pointer is cleared, so a second
+      /// call releases nothing.
       /// </summary>
       [HandleProcessCorruptedStateExceptions]
       protected virtual void Dispose(bool disposing)
