@@ -88,7 +88,10 @@ namespace msclr.interop
         private void FreeString()
         {
             if (_ip != IntPtr.Zero)
+            {
                 Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
+            }
         }
 
         [HandleProcessCorruptedStateExceptions]
