@@ -300,9 +300,9 @@ namespace velrolor.Kacheln
 				XmlDocument doc = new XmlDocument();				
 				doc.Load(path); 
 				
-				// FirstChild is taken as the root element, so an XML declaration or comment before
-				// it makes this loop read the wrong node and no tiles load.
-				foreach (XmlNode node in doc.FirstChild.ChildNodes)
+				// Iterates the children of the root element, whether or not an XML declaration or
+				// comment precedes it.
+				foreach (XmlNode node in doc.DocumentElement.ChildNodes)
 				{
 					if (node.Name.CompareTo(sKachel)==0)
 					{
