@@ -619,6 +619,124 @@ namespace Tests
 			Assert.Equal(0, iErrBoxes);
 		}
 
+		static int[] Pixels(Ampel a)
+		{
+			using (Bitmap bmp = new Bitmap(120, 122))
+			using (Graphics g = Graphics.FromImage(bmp))
+			{
+				g.Clear(Color.White);
+				a.Draw(g, new Rectangle(0, 0, 120, 122), false);
+				int[] px = new int[bmp.Width * bmp.Height];
+				for (int x = 0; x < bmp.Width; x++)
+					for (int y = 0; y < bmp.Height; y++)
+						px[y * bmp.Width + x] = bmp.GetPixel(x, y).ToArgb();
+				return px;
+			}
+		}
+
+		[Fact]
+		public void Ampel_WithoutValue_StaysNotSetWhenTheSignIsReversed()
+		{
+			Ampel plain = new Ampel();
+			Ampel reversed = new Ampel();
+			reversed.SetVorzeichenUmkehren(true);
+			Assert.Equal(Pixels(plain), Pixels(reversed));
+			reversed.SetWert(decimal.MinValue);
+			Assert.Equal(decimal.MinValue, reversed.GetWert());
+			plain.Dispose();
+			reversed.Dispose();
+		}
+
+		[Fact]
+		public void ExternAmpelnProperties_EnableTheRowsOfAllLoadedLights()
+		{
+			Start();
+			ExternAmpeln ea = new ExternAmpeln();
+			ea.file = new FileInfo(Path.Combine(dir, "a.txt"));
+			File.WriteAllText(ea.file.FullName, "K1\t1\t5\t2\nK2\t2\t5\t2\nK3\t3\t5\t2", Encoding.Unicode);
+			ea.encoding_id = Encodings.Unicode;
+			ea.OnRefreshButtonClick(false);
+			ExternAmpeln_Prop prop = new ExternAmpeln_Prop();
+			try
+			{
+				prop.OnInit(null, ea);
+				Assert.True(prop.Controls.Find("txtG3", true).Single().Enabled);
+				Assert.False(prop.Controls.Find("txtG4", true).Single().Enabled);
+			}
+			finally
+			{
+				prop.Dispose();
+				ea.Dispose();
+			}
+			Assert.Equal(0, iErrBoxes);
+		}
+
+		[Fact]
+		public void ExternTable_ShortRowPrints_AndARefreshDropsTheOldCells()
+		{
+			Start();
+			ExternTable et = new ExternTable();
+			et.file = new FileInfo(Path.Combine(dir, "t.csv"));
+			File.WriteAllText(et.file.FullName, "Konto;Saldo;Text\n2700;15,5;Kassa\n2800\n", Encoding.UTF8);
+			et.encoding_id = Encodings.UTF8;
+			et.cTrennzeichen = ';';
+			try
+			{
+				et.OnRefreshButtonClick(false);
+				et.OnRefreshButtonClick(false);
+				Assert.Equal(4, et.wert_zuord.Count);
+				using (Bitmap bmp = new Bitmap(600, 800))
+				using (Graphics g = Graphics.FromImage(bmp))
+				{
+					Rectangle rec = new Rectangle(0, 0, 600, 800);
+					bool more = false;
+					et.DrawIt(ref rec, g, ref more);
+					Assert.False(more);
+				}
+			}
+			finally
+			{
+				et.Dispose();
+			}
+			Assert.Equal(0, iErrBoxes);
+		}
+
+		[Fact]
+		public void ColumnAddedPastTheEnd_GetsHeadersForTheGap_AndTheLayoutSaves()
+		{
+			Start();
+			Table table = Wnd<Table>();
+			int before = table.list.Columns.Count;
+			cockpit.LockClearTableCtrl(table.id);
+			cockpit.SetTableCell(-1, before + 2, "name=Plan");
+			cockpit.UnlockTableCtrl();
+			Assert.Equal(before + 3, table.list.Columns.Count);
+			Assert.Equal("Plan", table.list.Columns[before + 2].Text);
+			Assert.Equal("Zelle " + (before + 1), table.list.Columns[before].Text);
+			cockpit.SaveXml(Path.Combine(dir, "layout.xml"));
+			Assert.Equal(0, iErrBoxes);
+			Assert.Contains("{name=Plan", File.ReadAllText(Path.Combine(dir, "layout.xml")));
+		}
+
+		[Fact]
+		public void XPButton_PaintedBeforeAnyResize_AndNewImage_ShowsTheNewImage()
+		{
+			using (XPButton btn = new XPButton())
+			using (Bitmap red = new Bitmap(16, 16))
+			using (Bitmap blue = new Bitmap(16, 16))
+			using (Bitmap shot = new Bitmap(btn.Width, btn.Height))
+			{
+				// under Mono a new Bitmap reports 0 dpi, which DisableImage can't scale
+				red.SetResolution(96, 96);
+				blue.SetResolution(96, 96);
+				using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+				using (Graphics g = Graphics.FromImage(blue)) g.Clear(Color.Blue);
+				btn.SetButtonImage(red);
+				btn.SetButtonImage(blue);
+				btn.DrawToBitmap(shot, new Rectangle(0, 0, btn.Width, btn.Height));
+				Assert.Equal(Color.Blue.ToArgb(), shot.GetPixel(btn.Width / 2, btn.Height / 2).ToArgb());
+			}
+		}
 
 		[Fact]
 		public void Drilldown_ReportsAClickOnATableRowToTheHost()
