@@ -240,6 +240,31 @@ namespace Tests
             Assert.False(File.Exists(pdf));
         }
 
+        [Fact]
+        public void Transfer_ErrorStatusWithoutHtml_IsNoSuccess()
+        {
+            string xml = Path.Combine(dir, "lse.xml"), pdf = Path.Combine(dir, "lse.pdf");
+            File.WriteAllText(xml, "<saldenliste/>");
+            int port = TestDomain.FreePort();
+            using (var listener = new System.Net.HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                var answer = new Thread(() =>
+                {
+                    var ctx = listener.GetContext();
+                    byte[] body = Encoding.UTF8.GetBytes("Bad Gateway");
+                    ctx.Response.StatusCode = 502;
+                    ctx.Response.ContentType = "text/plain";
+                    ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    ctx.Response.Close();
+                }) { IsBackground = true };
+                answer.Start();
+                Assert.NotEqual(string.Empty, InDomain("http://127.0.0.1:" + port).Transfer(xml, pdf, Meldung.Erstmeldung, "client-1", "geheim"));
+            }
+            Assert.False(File.Exists(pdf));
+        }
+
         // ---------- 3. the list as the bridge fills it ----------
 
         private static IntPtr Native(int size, params (int offset, string text)[] texts)

@@ -114,6 +114,42 @@ namespace Tests
         }
 
         [Fact]
+        public void Temp_ProcessFolderCannotBeMade_Throws()
+        {
+            FieldInfo tempDirField = typeof(velrolor.Temp.Temp).GetField("m_sTempDir", BindingFlags.NonPublic | BindingFlags.Static);
+            FieldInfo procDirField = typeof(velrolor.Temp.Temp).GetField("procDir", BindingFlags.NonPublic | BindingFlags.Static);
+            object oldProcDir = procDirField.GetValue(null);
+            string file = Write("keinordner", "x");
+            try
+            {
+                tempDirField.SetValue(null, Path.Combine(file, "tmp"));
+                procDirField.SetValue(null, null);
+                Assert.ThrowsAny<IOException>(() => velrolor.Temp.Temp.GetTmpDir());
+            }
+            finally
+            {
+                velrolor.Temp.Temp.SetTempDir(tempRoot);
+                procDirField.SetValue(null, oldProcDir);
+            }
+        }
+
+        [Fact]
+        public void CheckUstIDOnline_ReplyWithoutAllKeys_ReturnsFalseWithAMessage()
+        {
+            var check = new CheckUstIDOnline();
+            Assert.False(check.ExtractValuesDE("<params><param><value><array><data><value><string>ErrorCode</string></value><value><string>200</string></value></data></array></value></param></params>"));
+            Assert.Equal("Die Antwort der Onlineabfrage konnte nicht ausgewertet werden.", check.Fehler);
+        }
+
+        [Fact]
+        public void CtrlTrennlinie_WidthZero_DoesNotThrow()
+        {
+            var line = new velrolor.MySQL.CtrlTrennlinie { Size = new Size(450, 1) };
+            line.Width = 0;
+            line.Width = 10;
+        }
+
+        [Fact]
         public void Temp_ClearTmpData_DeletesFoldersOfEndedProcessesOnly()
         {
             string own = velrolor.Temp.Temp.ProcessDir.FullName;
@@ -476,6 +512,26 @@ namespace Tests
             finally
             {
                 Cursor.Position = cursor;
+                kacheln.OnDestroy(Path.Combine(dir, "gespeichert.xml"));
+            }
+        }
+
+        [Fact]
+        public void ButtonContainer_SevenTilesIn4x2Panel_StayInsideThePanel()
+        {
+            string xml = "<root>" + string.Concat(Enumerable.Range(0, 7).Select(i => "<kachel id=\"" + i + "\" image_id=\"" + i + "\" text=\"K" + i + "\" />")) + "</root>";
+            var kacheln = new velrolor.Kacheln.Kacheln();
+            kacheln.Init(Write("kacheln.xml", xml));
+            kacheln.Show();
+            kacheln.OnSize(640, 330);
+            try
+            {
+                ButtonContainer container = Global.gButtonContainer;
+                Assert.Equal(7, Global.Buttons.Count);
+                Assert.All(Global.Buttons, b => Assert.True(b.Visible && b.RealLocation.Y >= 0 && b.RealLocation.Y + b.Height <= container.ClientSize.Height, b.Text + " at " + b.RealLocation));
+            }
+            finally
+            {
                 kacheln.OnDestroy(Path.Combine(dir, "gespeichert.xml"));
             }
         }
