@@ -155,6 +155,22 @@ namespace Tests
         }
 
         [Fact]
+        public void LseXmlIsNotWrittenWhenAMasterValueIsNoNumber()
+        {
+            var salden = (Data*)m.Buffer(133);
+            HostMemory.Put(salden->tag, "ELAND");
+            var stamm = (Data*)m.Buffer(133);
+            HostMemory.Put(stamm->tag, "SBI");
+            HostMemory.Put(stamm->text, "12a");
+            string file = Path.Combine(dir, "lse.xml");
+            NativeText* result = m.Text();
+
+            Assert.False(Module1.ExportLseXml(m.A(file), m.A(""), salden, 1, stamm, 1, (Arbeitsstättenmerkmale*)m.Buffer(192), 0, m.A("Fibu"), result));
+            Assert.False(File.Exists(file));
+            Assert.NotEqual(string.Empty, HostMemory.Read(result));
+            Module1.ReleaseHeap(result);
+        }
+        [Fact]
         public void TempFilesAreMadeInTheProgramsTempDirAndDeleted()
         {
             sbyte* file = (sbyte*)m.Buffer(260), folder = (sbyte*)m.Buffer(260);

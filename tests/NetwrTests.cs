@@ -310,6 +310,17 @@ public unsafe class NetwrTests : IDisposable
         Module1.OCR_Exit();
     }
 
+    [Fact]
+    public void AssignedAccountIsFoundWithoutTheReceiptDialog()
+    {
+        File.WriteAllText(Path.Combine(dir, "sakozuord.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<root><e wort=\"Telefon\" sako=\"7300\"/></root>");
+        Module1.OCR_Initialize(A(dir));
+        sbyte* konto = A(new string(' ', 19));
+
+        Assert.True(Module1.OCR_FindZuordnungskonto(konto, 20, A("Telefon März"), A("")));
+        Assert.Equal("7300", new string(konto));
+        Module1.OCR_Exit();
+    }
     private delegate uint ThreadProc(IntPtr param);
 
     [DllImport("win32stub")]
