@@ -98,7 +98,7 @@ public class SolleMexTests : IDisposable
     [InlineData("EU FIBU", "export_DEBI.txt", 3, '\t', 0)]
     [InlineData("IGEL", "export_Peko.txt", 4, ',', 52)]
     [InlineData("DVO", "export_Peko.txt", 5, '\0', 0)]
-    [InlineData("BMD NTCS", "export_Peko.txt", 5, ';', 0)]
+    [InlineData("BMD NTCS", "export_Peko.txt", 5, ';', 30)]
     public void EachFormatWritesBothRecordsAndTheMasterData(string format, string pekoFile, int rows, char separator, int columns)
     {
         Export(format, RevenueRecord, ExpenseRecord);
@@ -201,5 +201,87 @@ public class SolleMexTests : IDisposable
         });
         string[] accounts = Rows("export_DEBI.txt").Select(l => l.Split('\t')[0]).ToArray();
         Assert.Equal(new[] { "20001", "20002", "20003" }, accounts);
+    }
+
+    [Fact]
+    public void DatevCsvWritesADecimalCommaWhateverTheCulture()
+    {
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        Export("DATEV CSV", RevenueRecord);
+        Assert.StartsWith("120,00;\"S\"", Rows("export.txt")[2]);
+    }
+
+    [Fact]
+    public void DvoDoublesQuotesInThePostingTextAndTheName()
+    {
+        Export("DVO", e =>
+        {
+            cPostingRecord record = RevenueRecord(e);
+            record.GetPostingLine(0).PostingText = "Miete \"Lager\"";
+            record.GetPostingLine(0).CompanyName = "Gasthof \"Sonne\"";
+            return record;
+        });
+        Assert.Contains(",\"Miete \"\"Lager\"\"\",", Rows("export.txt").Last());
+        Assert.Contains(Rows("export_Peko.txt"), l => l.Contains(",\"Gasthof \"\"Sonne\"\"\","));
+    }
+
+    [Fact]
+    public void IgelMasterRecordKeepsItsColumnsWithoutAType()
+    {
+        Export("IGEL", e =>
+        {
+            cPostingRecord record = RevenueRecord(e);
+            cPostingLine line = record.AddPostingLine();
+            line.PostingType = PostType.TransferPosting;
+            line.DebitAccount = line.AccountNumber = "2800";
+            line.CreditAccount = "4000";
+            line.PostingAmount = 5m;
+            line.CompanyName = "Bank";
+            return record;
+        });
+        string[] peko = Rows("export_Peko.txt");
+        Assert.Equal(2, peko.Length);
+        Assert.Equal(peko[0].Split(',').Length, peko[1].Split(',').Length);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void RzlCompoundClearingBalancesAgainstTheSummaryLine(bool sameDebtor)
+    {
+        Export("RZL", e =>
+        {
+            cPostingRecord record = e.BeginPostingRecord();
+            record.PostingHeader.DocumentDate = new DateTime(2024, 4, 2);
+            record.PostingHeader.DocumentNumber = "Z-1";
+            record.PostingHeader.DocumentNumberRange = "BK";
+            record.PostingHeader.UnpaidItemNumber = "R-100";
+            foreach (string account in new[] { "20001", "20002" })
+            {
+                cPostingLine line = record.AddPostingLine();
+                line.PostingType = PostType.ClearUnpaidAmount;
+                line.DebitAccount = "2800";
+                line.DebitAccountType = AccountType.PersonalAssetAccount;
+                line.CreditAccount = sameDebtor ? "20001" : account;
+                line.CreditAccountType = AccountType.DebtorAccount;
+                line.PostingAmount = account == "20001" ? 100m : 50m;
+                line.PostingText = "Zahlung";
+            }
+            return record;
+        });
+        string[] lines = Rows("export.txt");
+        // column 6 is the first amount column: each line's own row takes the other side of the summary
+        Func<string, bool> inFirst = l => l.Split(';')[6] != "0,00";
+        Assert.All(lines.Skip(1), l => Assert.NotEqual(inFirst(lines[0]), inFirst(l)));
+    }
+
+    [Fact]
+    public void Win1AFibuSplitRowLeavesTheSecondCurrencyAmountEmpty()
+    {
+        Export("Win1A-Fibu", ExpenseRecord);
+        string[] lines = Rows("export.txt");
+        string[] titles = lines.First(l => l.StartsWith("[Splitbuchungen]:")).Substring(17).Split(';');
+        string[] split = lines[Array.LastIndexOf(lines, "[Splitbuchungen]") + 1].Split(';');
+        Assert.Equal("", split[Array.IndexOf(titles, ".Betrag_in_Zweitwaehrung")]);
     }
 }
