@@ -56,4 +56,26 @@ public class EricXmlTests
         Assert.Equal("1234567890", head.SelectSingleNode("n:StNr", nsmgr).InnerText);
         Assert.Equal("2", head.SelectSingleNode("n:Rueckuebermittlung/n:Bescheid", nsmgr).InnerText);
     }
+
+    [Fact]
+    public void TraverseGivesNullForAMissingStartElementAndSkipsBuiltInTypes()
+    {
+        const string xsd = @"<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='" + Ns + @"'>
+  <xs:element name='Erklaerung' type='ErklaerungCType'/>
+  <xs:complexType name='ErklaerungCType'>
+    <xs:sequence>
+      <xs:element name='E0100001' type='xs:string'/>
+      <xs:element name='Bemerkung' type='xs:string'/>
+    </xs:sequence>
+  </xs:complexType>
+</xs:schema>";
+        var info = new XmlCreateInfo();
+        info.ExtractInfo(Input, Ns);
+        var traverser = new XsdTraverser();
+        traverser.OnQueryValue += info.QueryValue;
+
+        Assert.Null(traverser.Traverse(new StringReader(xsd), "Fehlt", Ns));
+        XmlDocument doc = traverser.Traverse(new StringReader(xsd), "Erklaerung", Ns);
+        Assert.Equal("Muster GmbH", doc.DocumentElement.InnerText);
+    }
 }

@@ -173,6 +173,36 @@ public class TableTests : IDisposable
     }
 
     [Fact]
+    public void ColumnClick_OnTheFirstColumn_SortsAtOnce()
+    {
+        ShowWithRowset();
+        MethodInfo onColumnClick = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        onColumnClick.Invoke(form.ListView, new object[] { new ColumnClickEventArgs(0) });
+
+        Assert.Equal(new[] { "20001", "20002", "20003" },
+            new[] { form.ListView.Items[0].Text, form.ListView.Items[1].Text, form.ListView.Items[2].Text });
+    }
+
+    [Fact]
+    public void SetRowset_WithAnUnsetColumnSlot_ShowsTheOtherColumnsAndAllRows()
+    {
+        var rowset = new Rowset();
+        RowsetType type = rowset.CreateRowsetType(3);
+        type.AddCol(0, "knr", "Konto", Long);
+        type.AddCol(2, "name", "Bezeichnung", String);
+        Row row = rowset.AddNew();
+        row.SetReportData(0, 20001);
+        row.SetReportData(2, "Muster GmbH");
+
+        container.SetRowset(rowset);
+
+        Assert.Equal(2, form.ListView.Columns.Count);
+        Assert.Equal(1, form.ListView.Items.Count);
+        Assert.Equal(new[] { "20001", "Muster GmbH" }, Texts(form.ListView.Items[0]));
+    }
+
+    [Fact]
     public void TextExport_WritesTitleInfoHeaderAndAllRows()
     {
         ShowWithRowset();
