@@ -506,7 +506,7 @@ internal partial class Module1
 		RegExpression.FreeRegex(env);
 	}
 
-#if false // MarshalString(string, NativeBuffer*) stands in Module1.3.cs
+#if false // MarshalString(string, NativeBuffer*) stands in Module1.ExportCamtDatevElster.cs
 	/// <summary>
 	/// The string is converted to ANSI, copied into the native buffer, and the temporary HGlobal
 	/// memory is freed right away. A null or empty string leaves the target untouched.
