@@ -105,7 +105,7 @@ public class BelegeOCRInterface : IOCRInterface
     private static unsafe sbyte* CopyToNative(string value)
     {
         int number = value.Length + 1;
-        sbyte* ptr = (sbyte*)Module1.yt((uint)number);
+        sbyte* ptr = (sbyte*)Module1.AllocBridgeMemory((uint)number);
         Module1.netstrcpy_s(ptr, (uint)number, value);
         return ptr;
     }

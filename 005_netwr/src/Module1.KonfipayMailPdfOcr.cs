@@ -45,14 +45,14 @@ internal partial class Module1
                 {
                     stringBuilder.AppendLine(ex2.InnerException.Message);
                 }
-                string value = si(102u);
+                string value = GetStringTableText(102u);
                 stringBuilder.AppendLine(value);
             }
             if (type == typeof(FileUploadException))
             {
                 FileUploadException ex3 = (current as FileUploadException);
                 stringBuilder.AppendLine(ex3.Message);
-                string value2 = si(103u);
+                string value2 = GetStringTableText(103u);
                 stringBuilder.AppendLine(value2);
             }
         }
@@ -519,7 +519,7 @@ internal partial class Module1
 		uint num = *(uint*)e;
 		if (num != 0u)
 		{
-			Module1.xl((void*)num);
+			Module1.FreeBridgeMemory((void*)num);
 		}
 	}
 	[return: MarshalAs(UnmanagedType.I1)]
@@ -533,7 +533,7 @@ internal partial class Module1
 		Module1.MarshalString(appSettings, pdsValue);
 	}
 	/// <summary>
-	/// Zeroes the 11 pointer-sized fields so that FreeAddressRecord can pass every one to xl. The
+	/// Zeroes the 11 pointer-sized fields so that FreeAddressRecord can pass every one to FreeBridgeMemory. The
 	/// count must stay equal in both methods.
 	/// </summary>
 	unsafe internal static OCR.COCRAdress* InitAddressRecord(OCR.COCRAdress* address)
@@ -550,7 +550,7 @@ internal partial class Module1
 		void** fields = (void**)address;
 		for (int i = 0; i < 11; i++)
 		{
-			Module1.xl(fields[i]);
+			Module1.FreeBridgeMemory(fields[i]);
 		}
 	}
 	/// <summary>
@@ -561,7 +561,7 @@ internal partial class Module1
 		void** fields = (void**)bank;
 		for (int i = 0; i < 4; i++)
 		{
-			Module1.xl(fields[i]);
+			Module1.FreeBridgeMemory(fields[i]);
 		}
 	}
 	/// <summary>
@@ -599,7 +599,7 @@ internal partial class Module1
 		{
 			last = (sbyte**)*last;
 		}
-		tr(list, last, text);
+		AppendStringListItemAt(list, last, text);
 	}
 	[return: MarshalAs(UnmanagedType.I1)]
 	unsafe internal static bool HasBelegkontierungHandle()
@@ -761,7 +761,7 @@ internal partial class Module1
 	}
 	unsafe internal static void FreeHandleHolder(msclr.interop.details.HandleHolder* holder)
 	{
-		Module1.xl(*(void**)holder);
+		Module1.FreeBridgeMemory(*(void**)holder);
 	}
     [return: MarshalAs(UnmanagedType.I1)]
     internal static bool OCR_IsBelegkontierungAktiv()
@@ -786,7 +786,7 @@ internal partial class Module1
 	}
 	internal unsafe static void OCR_CreateDialog(OCR.OCRParams* ocrParams, sbyte* email_regkey, long defaultSteuersatz)
 	{
-        ua(ocrParams, email_regkey, defaultSteuersatz);
+        ShowOcrDialog(ocrParams, email_regkey, defaultSteuersatz);
 	}
 	[return: MarshalAs(UnmanagedType.I1)]
 	internal static bool OCR_CloseDialog()

@@ -16,15 +16,15 @@ internal partial class Module1
 {
 	#region native memory and strings
 	/// <summary>
-	/// Native memory of the bridge: yt allocates, xl frees (null is ignored). Everything the bridge
+	/// Native memory of the bridge: AllocBridgeMemory allocates, FreeBridgeMemory frees (null is ignored). Everything the bridge
 	/// allocates for the host (strings of the OCR records, string buffers) goes through this pair.
 	/// </summary>
-	internal unsafe static void* yt(uint size)
+	internal unsafe static void* AllocBridgeMemory(uint size)
 	{
 		return Marshal.AllocHGlobal((int)size).ToPointer();
 	}
 
-	internal unsafe static void xl(void* p)
+	internal unsafe static void FreeBridgeMemory(void* p)
 	{
 		Marshal.FreeHGlobal(new IntPtr(p));
 	}
@@ -73,7 +73,7 @@ internal partial class Module1
 			{
 				Buffer.MemoryCopy(ptr, e, 16, newsize);
 			}
-			xl(ptr);
+			FreeBridgeMemory(ptr);
 		}
 		e->cap = 15u;
 		e->size = newsize;
@@ -96,7 +96,7 @@ internal partial class Module1
 			TidyString(e, true, 0u);
 			if (count >= 16u)
 			{
-				e->ptr = (sbyte*)yt(count + 1u);
+				e->ptr = (sbyte*)AllocBridgeMemory(count + 1u);
 				e->cap = count;
 			}
 		}
@@ -183,7 +183,7 @@ internal partial class Module1
 	/// <summary>
 	/// The text of the bridge's string table entry id (Strings.resx).
 	/// </summary>
-	internal static string si(uint id)
+	internal static string GetStringTableText(uint id)
 	{
 		if (strings == null)
 		{
@@ -195,7 +195,7 @@ internal partial class Module1
 	/// Appends text to the list at its empty link last: a new GlobalAlloc item holding the link to
 	/// the next item (none yet) and the text; the count goes up.
 	/// </summary>
-	internal unsafe static void tr(OCR.StringList* list, sbyte** last, sbyte* text)
+	internal unsafe static void AppendStringListItemAt(OCR.StringList* list, sbyte** last, sbyte* text)
 	{
 		int len = 0;
 		while (text[len] != 0)
@@ -403,7 +403,7 @@ internal partial class Module1
 	/// Opens the receipt dialog for the host's booking dialog on the receipt OCRParams names; the
 	/// default tax rate comes as CY.
 	/// </summary>
-	internal unsafe static void ua(OCR.OCRParams* ocrParams, sbyte* email_regkey, long defaultSteuersatz)
+	internal unsafe static void ShowOcrDialog(OCR.OCRParams* ocrParams, sbyte* email_regkey, long defaultSteuersatz)
 	{
 		guOcrMsg = ocrParams->uMsgFinished;
 		BelegeOCRInterface ocrInterface = new BelegeOCRInterface(ocrParams->hBucDlg, decimal.FromOACurrency(defaultSteuersatz));

@@ -4,7 +4,7 @@ namespace OCR
 {
     /// <summary>
     /// A recognised address for the host: eleven zero-terminated strings the bridge allocates
-    /// (yt) and frees (xl); null where nothing was found.
+    /// (AllocBridgeMemory) and frees (FreeBridgeMemory); null where nothing was found.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public unsafe struct COCRAdress

@@ -52,7 +52,7 @@ namespace msclr.interop
 
         private unsafe void Release()
         {
-            Module1.xl((void*)_ptr);
+            Module1.FreeBridgeMemory((void*)_ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
