@@ -16,11 +16,11 @@ static class Module1
   }
 
   /// <summary>Move assignment: target takes source's text, source is left empty.</summary>
-  internal unsafe static void ej(std.CppValue* target, std.CppValue* source)
+  internal unsafe static void MoveAssign(std.CppValue* target, std.CppValue* source)
   {
     if (target == source)
       return;
-    en(target, true, 0u);
+    TidyValue(target, true, 0u);
     byte* t = (byte*)target, s = (byte*)source;
     uint size = *(uint*)(s + 16), cap = *(uint*)(s + 20);
     if (cap < 16)
@@ -32,14 +32,14 @@ static class Module1
     }
     *(uint*)(t + 16) = size;
     *(uint*)(t + 20) = cap;
-    en(source, false, 0u);
+    TidyValue(source, false, 0u);
   }
 
   /// <summary>
   /// Tidy: when built and the text is on the heap, keeps its first newSize chars inline and frees the
   /// buffer; then the value is an inline string of newSize chars.
   /// </summary>
-  internal unsafe static void en(std.CppValue* value, bool built, uint newSize)
+  internal unsafe static void TidyValue(std.CppValue* value, bool built, uint newSize)
   {
     byte* v = (byte*)value;
     if (built && *(uint*)(v + 20) >= 16)

@@ -10,14 +10,14 @@ namespace std
   {
     public static void MoveAssign(CppValue* target, CppValue* source)
     {
-      Module1.ej(target, source);
+      Module1.MoveAssign(target, source);
     }
     /// <summary>
-    /// Destroys the value in place through Module1.en; the memory itself is not freed.
+    /// Destroys the value in place through Module1.TidyValue; the memory itself is not freed.
     /// </summary>
     public static void Destroy(CppValue* value)
     {
-      Module1.en(value, true, 0u);
+      Module1.TidyValue(value, true, 0u);
     }
   }
 }
