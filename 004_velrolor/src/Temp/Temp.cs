@@ -26,7 +26,7 @@ namespace velrolor.Temp
 				{
 					// A value from the registry takes precedence; the system temp path plus a
 					// fixed subfolder is used only when it is missing or empty.
-					m_sTempDir = Reg.GetEFibuString(Reg.Key.TempDir, 260);
+					m_sTempDir = Reg.GetEFibuString(Reg.Key.TempDir, Win32.MAX_PATH);
 					if (m_sTempDir == null || m_sTempDir.Length == 0)
 					{
 						m_sTempDir = Helper.File.AddBackslash(System.IO.Path.GetTempPath()) + eftmp;
