@@ -309,7 +309,7 @@ internal partial class Module1
 	unsafe internal static void SetParent(int env, HWND__* parent)
 	{
 		Mailer mailer = (Mailer)HandleTable.GetEnv(env);
-		IntPtr parent2 = new IntPtr((void*)parent);
+		IntPtr parent2 = new IntPtr(parent);
 		mailer.SetParent(parent2);
 	}
 	internal static void SetDialog(int env, [MarshalAs(UnmanagedType.I1)] bool dialog)

@@ -547,7 +547,7 @@ internal partial class Module1
 				int num = (int)(ptr3 - ptr2);
 				Module1.AssignText(pResult, ptr2, (uint)num);
 			}
-			IntPtr value = new IntPtr((void*)ptr2);
+			IntPtr value = new IntPtr(ptr2);
 			Marshal.FreeHGlobal(value);
 		}
 	}
@@ -672,7 +672,7 @@ internal partial class Module1
 			uint size = (uint)(*(int*)((byte*)source + 16) + 1);
 			if (size != 0u)
 			{
-				Module1.memmove((void*)target, (void*)source, size);
+				Module1.memmove(target, source, size);
 			}
 		}
 		else
@@ -704,7 +704,7 @@ internal partial class Module1
 				Module1.GetReadEnd(buffer);
 			}
 			Module1.GetReadBegin(buffer);
-			Module1.delete((void*)Module1.GetReadBegin(buffer));
+			Module1.delete(Module1.GetReadBegin(buffer));
 		}
 		Module1.SetReadArea(buffer, null, null, null);
 		Module1.SetWriteArea(buffer, null, null);
@@ -775,7 +775,7 @@ internal partial class Module1
 		// thread once the dialog is running.
 		ResumeThreadHelper resumeThreadHelper = new ResumeThreadHelper((void*)thread);
 		FunctionDelegate startProcedure = resumeThreadHelper.ResumeThread;
-		IntPtr parent2 = new IntPtr((void*)parent);
+		IntPtr parent2 = new IntPtr(parent);
 		FortschrittDlg.ShowDialog(iEnv, parent2, startProcedure);
 	}
 
@@ -872,7 +872,7 @@ internal partial class Module1
 
 	internal unsafe static void SetMainWindow(HWND__* hMainWnd, int lWMA_CHECKCOMMAND)
 	{
-		IntPtr intPtr = new IntPtr((void*)hMainWnd);
+		IntPtr intPtr = new IntPtr(hMainWnd);
 		Global.hMainWnd = intPtr;
 		Global.iWMA_CHECKCOMMAND = (uint)lWMA_CHECKCOMMAND;
 	}
