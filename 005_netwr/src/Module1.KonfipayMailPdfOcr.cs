@@ -45,15 +45,13 @@ internal partial class Module1
                 {
                     stringBuilder.AppendLine(ex2.InnerException.Message);
                 }
-                string value = GetStringTableText(102u);
-                stringBuilder.AppendLine(value);
+                stringBuilder.AppendLine(GetStringTableText(102u));
             }
             if (type == typeof(FileUploadException))
             {
                 FileUploadException ex3 = (current as FileUploadException);
                 stringBuilder.AppendLine(ex3.Message);
-                string value2 = GetStringTableText(103u);
-                stringBuilder.AppendLine(value2);
+                stringBuilder.AppendLine(GetStringTableText(103u));
             }
         }
         Module1.MarshalString(stringBuilder.ToString(), pdsHinweis);
@@ -309,8 +307,7 @@ internal partial class Module1
 	unsafe internal static void SetParent(int env, HWND__* parent)
 	{
 		Mailer mailer = (Mailer)HandleTable.GetEnv(env);
-		IntPtr parent2 = new IntPtr(parent);
-		mailer.SetParent(parent2);
+		mailer.SetParent(new IntPtr(parent));
 	}
 	internal static void SetDialog(int env, [MarshalAs(UnmanagedType.I1)] bool dialog)
 	{
@@ -374,8 +371,7 @@ internal partial class Module1
 	internal static bool Connect(int env, [MarshalAs(UnmanagedType.I1)] bool bInteractive)
 	{
 		Mailer mailer = (Mailer)HandleTable.GetEnv(env);
-		CancellationToken none = CancellationToken.None;
-		return mailer.Connect(bInteractive, none);
+		return mailer.Connect(bInteractive, CancellationToken.None);
 	}
 	[return: MarshalAs(UnmanagedType.I1)]
 	internal static bool SendOnly(int env)
@@ -529,8 +525,7 @@ internal partial class Module1
 	}
 	unsafe internal static void GetAppSetting(sbyte* szKey, NativeText* pdsValue)
 	{
-		string appSettings = ConfigurationManager.AppSettings.Get(new string(szKey));
-		Module1.MarshalString(appSettings, pdsValue);
+		Module1.MarshalString(ConfigurationManager.AppSettings.Get(new string(szKey)), pdsValue);
 	}
 	/// <summary>
 	/// Zeroes the 11 pointer-sized fields so that FreeAddressRecord can pass every one to FreeBridgeMemory. The

@@ -547,8 +547,7 @@ internal partial class Module1
 				int num = (int)(ptr3 - ptr2);
 				Module1.AssignText(pResult, ptr2, (uint)num);
 			}
-			IntPtr value = new IntPtr(ptr2);
-			Marshal.FreeHGlobal(value);
+			Marshal.FreeHGlobal(new IntPtr(ptr2));
 		}
 	}
 
@@ -775,8 +774,7 @@ internal partial class Module1
 		// thread once the dialog is running.
 		ResumeThreadHelper resumeThreadHelper = new ResumeThreadHelper((void*)thread);
 		FunctionDelegate startProcedure = resumeThreadHelper.ResumeThread;
-		IntPtr parent2 = new IntPtr(parent);
-		FortschrittDlg.ShowDialog(iEnv, parent2, startProcedure);
+		FortschrittDlg.ShowDialog(iEnv, new IntPtr(parent), startProcedure);
 	}
 
 	internal static void SetVisible(int iEnv, [MarshalAs(UnmanagedType.I1)] bool visible)
@@ -872,8 +870,7 @@ internal partial class Module1
 
 	internal unsafe static void SetMainWindow(HWND__* hMainWnd, int lWMA_CHECKCOMMAND)
 	{
-		IntPtr intPtr = new IntPtr(hMainWnd);
-		Global.hMainWnd = intPtr;
+		Global.hMainWnd = new IntPtr(hMainWnd);
 		Global.iWMA_CHECKCOMMAND = (uint)lWMA_CHECKCOMMAND;
 	}
 
