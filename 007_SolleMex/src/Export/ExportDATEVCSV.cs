@@ -1083,7 +1083,7 @@ namespace SolleMex.Export
         /// Wraps a value in double quotes and doubles any quote inside it. Null is treated as empty
         /// and gives a pair of quotes. For example, He said "hi" becomes "He said ""hi""".
         /// </summary>
-        private string createStringField(string AString)
+        internal static string createStringField(string AString)
         {
             string strRet;
             string strWrk;

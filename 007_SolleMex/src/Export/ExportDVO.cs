@@ -141,7 +141,7 @@ namespace SolleMex.Export
                 text = text + "," + postingLine.CostCenter;
                 text += ",\"\"";
                 text += ",";
-                text = text + ",\"" + (postingLine.PostingText ?? string.Empty).Replace("\"", "\"\"") + "\"";
+                text = text + "," + ExportDATEVCSV.createStringField(postingLine.PostingText);
                 // The empty fields keep the column positions fixed. Adding or removing one shifts
                 // every later field.
                 text += ",\"\"";
@@ -230,20 +230,20 @@ namespace SolleMex.Export
                         // PadRight fills on the right. For example, "1234" becomes "1234000", not
                         // "0001234".
                         text = text + "," + postingLine.AccountNumber.PadRight(7, '0');
-                        text = text + ",\"" + (postingLine.Matchcode.Left(39) ?? string.Empty).Replace("\"", "\"\"") + "\"";
+                        text = text + "," + ExportDATEVCSV.createStringField(postingLine.Matchcode.Left(39));
                         text += ",\"\"";
                         text = text + ",\"" + postingLine.PersonalAccount_VIT + "\"";
                         text += ",\"\"";
                         text += ",";
                         text = text + ",\"" + postingLine.Salutation + "\"";
-                        text = text + ",\"" + (postingLine.CompanyName ?? string.Empty).Replace("\"", "\"\"") + "\"";
-                        text = text + ",\"" + (postingLine.LastName + " " + postingLine.FirstName).Replace("\"", "\"\"") + "\"";
+                        text = text + "," + ExportDATEVCSV.createStringField(postingLine.CompanyName);
+                        text = text + "," + ExportDATEVCSV.createStringField(postingLine.LastName + " " + postingLine.FirstName);
                         text += ",\"\"";
                         text += ",\"\"";
-                        text = text + ",\"" + (postingLine.Adress ?? string.Empty).Replace("\"", "\"\"") + "\"";
+                        text = text + "," + ExportDATEVCSV.createStringField(postingLine.Adress);
                         text = text + ",\"" + postingLine.Country + "\"";
                         text = text + ",\"" + postingLine.PostalCode + "\"";
-                        text = text + ",\"" + (postingLine.City ?? string.Empty).Replace("\"", "\"\"") + "\"";
+                        text = text + "," + ExportDATEVCSV.createStringField(postingLine.City);
                         text = text + ",\"" + postingLine.NationalBIC + "\"";
                         text = text + ",\"" + postingLine.BankAccountNumber + "\"";
                         text = text + "," + postingLine.DiscountPaymentPeriod1.ToString();
