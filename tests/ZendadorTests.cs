@@ -554,6 +554,65 @@ namespace Tests
 			Assert.Equal(0, iErrBoxes);
 		}
 
+		// Cancel with the button, then with the window's close box: each restores the formats the
+		// properties dialog opened with, the chart text switch included.
+		[Fact]
+		public void ColumnFormatCancelledInThePropertiesDialog_RestoresEveryFieldEachTime()
+		{
+			Start();
+			Table table = Wnd<Table>();
+			table.cellfmts[1].bShowTextInDiagramm = false;
+			onOther = (m, l) =>
+			{
+				if (m == ZENDADOR_MSGS.GET_CMB_ENTRYS)
+					cockpit.SetCmbEntrys(l.ToInt32(), new[] { "Wien" }, 0);
+				return IntPtr.Zero;
+			};
+			WndPropDlg dlg = new WndPropDlg(table);
+			dlg.Show();
+			Button btn = (Button)dlg.Controls.Find("btnTableFmt", true).Single();
+			foreach (bool byButton in new[] { true, false })
+			{
+				using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+				{
+					timer.Tick += delegate
+					{
+						EditTableFmtDialog fmt = Application.OpenForms.OfType<EditTableFmtDialog>().FirstOrDefault();
+						if (fmt == null)
+							return;
+						timer.Stop();
+						AllControls(AllControls(fmt).OfType<EditCellCtrl>().First()).OfType<TextBox>().First().Text = "Zeitraum";
+						if (byButton)
+							fmt.CancelButton.PerformClick();
+						else
+							fmt.Close();
+					};
+					timer.Start();
+					btn.PerformClick();
+				}
+				Assert.Equal("Monat", table.cellfmts[0].sName);
+				Assert.False(table.cellfmts[1].bShowTextInDiagramm);
+			}
+			dlg.Close();
+			Assert.Equal(0, iErrBoxes);
+		}
+
+		[Fact]
+		public void ColumnNameWithABackslash_KeepsItAndTheTagsAfterItThroughSaveAndLoad()
+		{
+			Start();
+			Wnd<Table>().cellfmts[0].sName = "Soll\\Ist";
+			string path = Path.Combine(dir, "saved.xml");
+			cockpit.SaveXml(path);
+			cockpit.OnDestroy();
+			onRefresh = null;
+			cockpit.InitEF(iMsg, new IntPtr(0x4711), null);
+			cockpit.LoadXml(Path.Combine(dir, "defs.xml"), path);
+			TableCell cell = Wnd<Table>().cellfmts[0];
+			Assert.Equal("Soll\\Ist", cell.sName);
+			Assert.Equal(HorizontalAlignment.Left, cell.align);
+		}
+
 		static IEnumerable<Control> AllControls(Control c)
 		{
 			foreach (Control child in c.Controls)

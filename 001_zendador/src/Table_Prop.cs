@@ -135,16 +135,21 @@ namespace zendador
 
         public static string[] SplitTags(string tags)
         {
-            // Only the pieces before the last are checked. Without empty pieces, the split array
-            // is returned unchanged.
+            // An empty piece stands for a doubled backslash: it joins the piece before and the
+            // one after with one backslash. Without empty pieces, the split array is returned
+            // unchanged.
             string[] strs = tags.Split(Const.backslash_split);
             int i;
             int j = 0;
-            for (i = 0; i < strs.Length - 1; i++)
+            for (i = 0; i < strs.Length; i++)
             {
-                if (strs[i].Length == 0)
+                if (strs[i].Length == 0 && i < strs.Length - 1)
                 {
-                    strs[--j] += "\\";
+                    strs[--j] += "\\" + strs[++i];
+                }
+                else
+                {
+                    strs[j] = strs[i];
                 }
                 j++;
             }
@@ -201,6 +206,7 @@ namespace zendador
             iWidth = copy.iWidth;
             iCurWidth = copy.iCurWidth;
             bAutoWidth = copy.bAutoWidth;
+            bShowTextInDiagramm = copy.bShowTextInDiagramm;
         }
 
         public TableCell(string sFormatInfo, int iNr)
@@ -514,13 +520,14 @@ namespace zendador
         {
             // The property dialog is hidden while the modal format editor is shown.
             propDlg.Visible = false;
-            // The editor receives the live format array, so on cancel the copies from OnInit are
-            // put back and the table is told of the change.
+            // The editor receives the live format array, so on cancel copies of the copies from
+            // OnInit are put back, which a later edit leaves untouched, and the table is told of
+            // the change.
             EditTableFmtDialog dlg = new EditTableFmtDialog(table, table.cellfmts);
             dlg.ShowDialog(this.Parent);
             if (dlg.bOk == false)
             {
-                table.cellfmts = cell_backup;
+                table.cellfmts = Array.ConvertAll(cell_backup, cell => new TableCell(cell));
                 table.OnPropertiesChanged();
             }
             propDlg.Visible = true;
