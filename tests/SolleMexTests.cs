@@ -226,6 +226,13 @@ public class SolleMexTests : IDisposable
     }
 
     [Fact]
+    public void DvoMasterRecordKeepsTheAccountNumberOfTheBookingLines()
+    {
+        Export("DVO", RevenueRecord);
+        Assert.StartsWith("10,0020001,", Rows("export_Peko.txt")[0]);
+    }
+
+    [Fact]
     public void IgelMasterRecordKeepsItsColumnsWithoutAType()
     {
         Export("IGEL", e =>

@@ -227,9 +227,9 @@ namespace SolleMex.Export
                         list.Add(postingLine.AccountNumber);
                         postingLine.UsedPersonalAccounts = string.Join(";", list);
                         text += "10";
-                        // PadRight fills on the right. For example, "1234" becomes "1234000", not
-                        // "0001234".
-                        text = text + "," + postingLine.AccountNumber.PadRight(7, '0');
+                        // PadLeft fills with leading zeros, so "1234" becomes "0001234", the same
+                        // account as in the booking lines.
+                        text = text + "," + postingLine.AccountNumber.PadLeft(7, '0');
                         text = text + "," + ExportDATEVCSV.createStringField(postingLine.Matchcode.Left(39));
                         text += ",\"\"";
                         text = text + ",\"" + postingLine.PersonalAccount_VIT + "\"";

@@ -15,7 +15,7 @@ namespace host
 		/// <summary>
 		/// export TYPE EXPORTFILE POSTINGS.csv: optional header lines key=value (ClientNumber,
 		/// ConsultantNumber, DVOFiscalYear, FiscalYearBegin, MinDate, MaxDate, SakoAccountLength,
-		/// PekoAccountLength), set on each record, then one posting line per line
+		/// PekoAccountLength; WritePekoFile=1 on each line), set on each record, then one posting line per line
 		/// date;docno;E|A|U;debit;credit;amount;tax;rate;text;account;company. Consecutive lines with
 		/// the same docno form one record with the sum of their amounts; the last record is flagged
 		/// as the last.
@@ -57,6 +57,7 @@ namespace host
 					if (kopf.TryGetValue("PekoAccountLength", out v)) Module1.SetPekoAccountLength(envPH, int.Parse(v));
 				}
 				int envPL = Module1.AddPostingLine2(envPR);
+				if (kopf.ContainsKey("WritePekoFile")) Module1.SetWritePekoFile(envPL, kopf["WritePekoFile"] == "1");
 				switch (f[2])
 				{
 					case "E":
