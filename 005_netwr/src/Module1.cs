@@ -434,7 +434,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint EFGetRegIntA(sbyte* p0, sbyte* p1, int p2, sbyte* p3);
 
-	[DllImport("SpineDLL.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "??2@YAPAXI@Z", ExactSpelling = true, PreserveSig = true)]
+	[DllImport("SpineDLL.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "IsReady", ExactSpelling = true, PreserveSig = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.I1)]
