@@ -42,7 +42,6 @@ namespace zendador
 			this.dlg = dlg;
 			this.cell = cell;
 			backup = new TableCell(cell);
-			backup.bShowTextInDiagramm = cell.bShowTextInDiagramm;
 
 			Size = new Size(360, 100);
 			gb.Text = "Spalte " + (col + 1).ToString();

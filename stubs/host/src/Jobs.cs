@@ -15,10 +15,10 @@ namespace host
 		/// <summary>
 		/// export TYPE EXPORTFILE POSTINGS.csv: optional header lines key=value (ClientNumber,
 		/// ConsultantNumber, DVOFiscalYear, FiscalYearBegin, MinDate, MaxDate, SakoAccountLength,
-		/// PekoAccountLength; WritePekoFile=1 on each line), set on each record, then one posting line per line
-		/// date;docno;E|A|U;debit;credit;amount;tax;rate;text;account;company. Consecutive lines with
-		/// the same docno form one record with the sum of their amounts; the last record is flagged
-		/// as the last.
+		/// PekoAccountLength), set on each record, and WritePekoFile=1, set on each line, then one
+		/// posting line per line date;docno;E|A|U;debit;credit;amount;tax;rate;text;account;company.
+		/// Consecutive lines with the same docno form one record with the sum of their amounts; the
+		/// last record is flagged as the last.
 		/// </summary>
 		public static Action Export(HostWindow host, string[] a)
 		{
